@@ -22,7 +22,7 @@ internal unsafe partial class Module1
 {
     internal static unsafe SaveChartDataResult fpe(CChartListViewObj* self, object sender, ChartDataEventArgs e)
     {
-        return fkc(sender, e);
+        return GetChartsControlData(sender, e);
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ internal unsafe partial class Module1
         Control result = null;
         if (site != null)
         {
-            result = foe(site);
+            result = GetControlFromSite(site);
         }
 
         return result;
@@ -324,11 +324,11 @@ internal unsafe partial class Module1
     {
         int index = 0;
         CChartsProxy* formsHolder = (CChartsProxy*)((nint)self + 4);
-        if (0 < fkr((hm*)formsHolder).Count)
+        if (0 < FormListRoot_Arrow((hm*)formsHolder).Count)
         {
             do
             {
-                Form form = fkr((hm*)formsHolder)[index];
+                Form form = FormListRoot_Arrow((hm*)formsHolder)[index];
                 if (form != null)
                 {
                     form.Close();
@@ -342,7 +342,7 @@ internal unsafe partial class Module1
                 }
 
                 index++;
-            } while (index < fkr((hm*)formsHolder).Count);
+            } while (index < FormListRoot_Arrow((hm*)formsHolder).Count);
         }
 
         return 1;
@@ -441,13 +441,13 @@ internal unsafe partial class Module1
                 Icon icon = fsz();
                 // A null stream means the layout XML was empty. That fact is passed to fsy as its
                 // flag.
-                AppSessionData appSession = fsy(memoryStream == null);
+                AppSessionData appSession = newSessionData(memoryStream == null);
                 fti((uq*)((nint)self + 8));
                 CWnd* mainWnd = AfxGetMainWnd();
                 // Reads the window handle at offset 32 of the MFC CWnd. With no main window the
                 // handle is null, and the chart opens without an owner.
                 HWND__* value = mainWnd != null ? (HWND__*)(*(int*)((nint)mainWnd + 32)) : null;
-                fkr((hm*)((nint)self + 4)).Add(ChartsClientFacade.ShowPivotGridWithChart(new CWin32Window(value),
+                FormListRoot_Arrow((hm*)((nint)self + 4)).Add(ChartsClientFacade.ShowPivotGridWithChart(new CWin32Window(value),
                     new ChartData(dataSet, memoryStream), appSession, icon));
                 return 1;
             }

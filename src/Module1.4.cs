@@ -33,7 +33,7 @@ internal partial class Module1
         constructed = false;
         try {
             if (tool != null) {
-                fom((CControlObject*)tool, 0u);
+                CControlObject_CControlObject((CControlObject*)tool, 0u);
                 result = gvf(tool);
             } else {
                 result = null;
@@ -56,7 +56,7 @@ internal partial class Module1
     /// value is not passed on.
     /// </summary>
     internal static unsafe void gva(CDxReportTool* tool, uint flags) {
-        fom((CControlObject*)tool, 0u);
+        CControlObject_CControlObject((CControlObject*)tool, 0u);
         return;
     }
 

@@ -49,7 +49,7 @@ internal partial class Module1
 		System.Windows.Forms.Control control = null;
 		if (site != null)
 		{
-			control = foe(site);
+			control = GetControlFromSite(site);
 		}
 		System.Windows.Forms.ScrollableControl scrollableControl = control as System.Windows.Forms.ScrollableControl;
 		if (scrollableControl != null)
@@ -74,7 +74,7 @@ internal partial class Module1
 		if (bActivate != 0)
 		{
 			CWinFormsControlSite* site = *(CWinFormsControlSite**)((byte*)self + 236);
-			System.Windows.Forms.Control control = ((site != null) ? foe(site) : null);
+			System.Windows.Forms.Control control = ((site != null) ? GetControlFromSite(site) : null);
 			if (control != null && control.CanFocus)
 			{
 				control.Focus();
@@ -125,7 +125,7 @@ internal partial class Module1
 		System.Windows.Forms.Control control = null;
 		if (site != null)
 		{
-			control = foe(site);
+			control = GetControlFromSite(site);
 		}
 		System.Windows.Forms.ScrollableControl scrollableControl = control as System.Windows.Forms.ScrollableControl;
 		if (scrollableControl != null)
@@ -179,7 +179,7 @@ internal partial class Module1
 
 	internal unsafe static void ijs(CDxReportPreview* self, uint unused)
 	{
-		fol((CCObjIdle*)self, 0u);
+		CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
 		*(int*)((byte*)self + 160) = 0;
 		*(int*)((byte*)self + 172) = 0;
 	}
@@ -252,7 +252,7 @@ internal partial class Module1
 
 	internal unsafe static void iop(CPwfConfig* self, uint unused)
 	{
-		fol((CCObjIdle*)self, 0u);
+		CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
 		*(int*)((byte*)self + 160) = 0;
 	}
 
@@ -920,9 +920,9 @@ internal partial class Module1
 		PwfConfigRecord pwfConfigRecord = new PwfConfigRecord();
 		pwfConfigRecord.Id = *(int*)source;
 		pwfConfigRecord.CompanyId = *(int*)((byte*)source + 4);
-		DateTime creationDate = iyf(*(FF_DATE*)((byte*)source + 8));
+		DateTime creationDate = gkt(*(FF_DATE*)((byte*)source + 8));
 		pwfConfigRecord.CreationDate = creationDate;
-		DateTime updateDate = iyf(*(FF_DATE*)((byte*)source + 12));
+		DateTime updateDate = gkt(*(FF_DATE*)((byte*)source + 12));
 		pwfConfigRecord.UpdateDate = updateDate;
 		pwfConfigRecord.Configuration = new string(kks((ATL.fq*)((byte*)source + 16)));
 		return pwfConfigRecord;
@@ -935,9 +935,9 @@ internal partial class Module1
 	internal unsafe static void iyc(SPwfConfig* source, PwfConfigRecord target)
 	{
 		target.Id = *(int*)source;
-		DateTime creationDate = iyf(*(FF_DATE*)((byte*)source + 8));
+		DateTime creationDate = gkt(*(FF_DATE*)((byte*)source + 8));
 		target.CreationDate = creationDate;
-		DateTime updateDate = iyf(*(FF_DATE*)((byte*)source + 12));
+		DateTime updateDate = gkt(*(FF_DATE*)((byte*)source + 12));
 		target.UpdateDate = updateDate;
 	}
 
@@ -951,7 +951,7 @@ internal partial class Module1
 		sdFileRecord.Id = *(int*)source;
 		sdFileRecord.FileName = new string(kks((ATL.fq*)((byte*)source + 4)));
 		sdFileRecord.DocumentNumber = new string(kks((ATL.fq*)((byte*)source + 28)));
-		DateTime documentDate = iyf(*(FF_DATE*)((byte*)source + 32));
+		DateTime documentDate = gkt(*(FF_DATE*)((byte*)source + 32));
 		sdFileRecord.DocumentDate = documentDate;
 		sdFileRecord.DocumentKind = (short)(*(ushort*)((byte*)source + 36));
 		// Any nonzero int is read as true.
@@ -959,20 +959,20 @@ internal partial class Module1
 		sdFileRecord.HasElectronicForm = hasElectronicForm;
 		sdFileRecord.State = (short)(*(int*)((byte*)source + 16));
 		sdFileRecord.InternalState = (short)(*(int*)((byte*)source + 20));
-		DateTime fileCreationDate = iyf(*(FF_DATE*)((byte*)source + 8));
+		DateTime fileCreationDate = gkt(*(FF_DATE*)((byte*)source + 8));
 		sdFileRecord.FileCreationDate = fileCreationDate;
-		DateTime fileUpdateDate = iyf(*(FF_DATE*)((byte*)source + 12));
+		DateTime fileUpdateDate = gkt(*(FF_DATE*)((byte*)source + 12));
 		sdFileRecord.FileUpdateDate = fileUpdateDate;
-		DateTime creationDate = iyf(*(FF_DATE*)((byte*)source + 42));
+		DateTime creationDate = gkt(*(FF_DATE*)((byte*)source + 42));
 		sdFileRecord.CreationDate = creationDate;
-		DateTime updateDate = iyf(*(FF_DATE*)((byte*)source + 46));
+		DateTime updateDate = gkt(*(FF_DATE*)((byte*)source + 46));
 		sdFileRecord.UpdateDate = updateDate;
-		DateTime synchronizationDate = iyf(*(FF_DATE*)((byte*)source + 50));
+		DateTime synchronizationDate = gkt(*(FF_DATE*)((byte*)source + 50));
 		sdFileRecord.SynchronizationDate = synchronizationDate;
 		sdFileRecord.CompanyId = *(int*)((byte*)source + 76);
 		sdFileRecord.DocumentId = *(int*)((byte*)source + 72);
 		sdFileRecord.DocumentType = (short)(*(ushort*)((byte*)source + 70));
-		Guid documentGuid = iyg(*(_GUID*)((byte*)source + 54));
+		Guid documentGuid = ToManagedGuid((_GUID*)((byte*)source + 54));
 		sdFileRecord.DocumentGuid = documentGuid;
 		sdFileRecord.Version = (short)(*(ushort*)((byte*)source + 24));
 		sdFileRecord.AcceptedVersion = (short)(*(ushort*)((byte*)source + 26));
@@ -986,9 +986,9 @@ internal partial class Module1
 	internal unsafe static void iyc(SPwfFile* source, SdFileRecord target)
 	{
 		target.Id = *(int*)source;
-		DateTime creationDate = iyf(*(FF_DATE*)((byte*)source + 42));
+		DateTime creationDate = gkt(*(FF_DATE*)((byte*)source + 42));
 		target.CreationDate = creationDate;
-		DateTime updateDate = iyf(*(FF_DATE*)((byte*)source + 46));
+		DateTime updateDate = gkt(*(FF_DATE*)((byte*)source + 46));
 		target.UpdateDate = updateDate;
 	}
 
@@ -1002,19 +1002,19 @@ internal partial class Module1
 		pwfTaskRecord.CompanyId = *(int*)((byte*)source + 4);
 		pwfTaskRecord.State = (short)(*(ushort*)((byte*)source + 8));
 		pwfTaskRecord.Description = new string(kks((ATL.fq*)((byte*)source + 10)));
-		DateTime startDate = iyf(*(FF_DATE*)((byte*)source + 14));
+		DateTime startDate = gkt(*(FF_DATE*)((byte*)source + 14));
 		pwfTaskRecord.StartDate = startDate;
-		DateTime endDate = iyf(*(FF_DATE*)((byte*)source + 18));
+		DateTime endDate = gkt(*(FF_DATE*)((byte*)source + 18));
 		pwfTaskRecord.EndDate = endDate;
 		pwfTaskRecord.Progress = (double)(*(double*)((byte*)source + 22));
-		DateTime creationDate = iyf(*(FF_DATE*)((byte*)source + 30));
+		DateTime creationDate = gkt(*(FF_DATE*)((byte*)source + 30));
 		pwfTaskRecord.CreationDate = creationDate;
-		DateTime updateDate = iyf(*(FF_DATE*)((byte*)source + 34));
+		DateTime updateDate = gkt(*(FF_DATE*)((byte*)source + 34));
 		pwfTaskRecord.UpdateDate = updateDate;
 		pwfTaskRecord.SessionId = *(int*)((byte*)source + 38);
 		pwfTaskRecord.UserName = new string(kks((ATL.fq*)((byte*)source + 42)));
 		pwfTaskRecord.SdFileId = *(int*)((byte*)source + 46);
-		Guid guidId = iyg(*(_GUID*)((byte*)source + 52));
+		Guid guidId = ToManagedGuid((_GUID*)((byte*)source + 52));
 		pwfTaskRecord.GuidId = guidId;
 		pwfTaskRecord.TypeTask = (short)(*(ushort*)((byte*)source + 50));
 		pwfTaskRecord.TaskCode = new string(kks((ATL.fq*)((byte*)source + 68)));
@@ -1024,9 +1024,9 @@ internal partial class Module1
 	internal unsafe static void iyc(SPwfTask* source, PwfTaskRecord target)
 	{
 		target.Id = *(int*)source;
-		DateTime creationDate = iyf(*(FF_DATE*)((byte*)source + 30));
+		DateTime creationDate = gkt(*(FF_DATE*)((byte*)source + 30));
 		target.CreationDate = creationDate;
-		DateTime updateDate = iyf(*(FF_DATE*)((byte*)source + 34));
+		DateTime updateDate = gkt(*(FF_DATE*)((byte*)source + 34));
 		target.UpdateDate = updateDate;
 	}
 
@@ -1056,13 +1056,13 @@ internal partial class Module1
 
 	internal unsafe static void jab(CPwfTaskList* self, uint unused)
 	{
-		fol((CCObjIdle*)self, 0u);
+		CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
 		*(int*)((byte*)self + 160) = 0;
 	}
 
 	internal unsafe static void jac(CPwfFileList* self, uint unused)
 	{
-		fol((CCObjIdle*)self, 0u);
+		CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
 		*(int*)((byte*)self + 160) = 0;
 	}
 

@@ -325,7 +325,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void ResetTaxReportFileList(CTaxReportFileList* d, uint A_0)
     {
-        fol((CCObjIdle*)d, 0u);
+        CCObjIdle_CCObjIdle((CCObjIdle*)d, 0u);
         *(int*)((nint)d + 160) = 0;
     }
 

@@ -902,7 +902,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static SaveChartDataResult CChartListViewObj_FetchChartData(CChartListViewObj* p_chartListViewObj, object sender, ChartDataEventArgs e) {
-        return fjz(sender, e);
+        return GetChartsControlData(sender, e);
     }
 
     internal static void CChartListViewObj_PrintChartsControl(CChartListViewObj* p_chartListViewObj, object sender, ChartDataEventArgs e) => PrintChartsControl(sender, e);

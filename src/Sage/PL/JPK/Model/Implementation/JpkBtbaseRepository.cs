@@ -2,7 +2,6 @@ using Sage.PL.JPK.Data;
 using Sage.PL.JPK.Model.Interface;
 using System;
 using SAGEPL.CRUNCHER;
-using Sage.PL.SymfoniaDataCollector.Assertions;
 
 namespace Sage.PL.JPK.Model.Implementation
 {

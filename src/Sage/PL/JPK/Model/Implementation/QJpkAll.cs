@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Sage.PL.JPK.Data;
 using Sage.PL.JPK.Model.Domain;
 using Sage.PL.JPK.Model.Interface;
-using Sage.PL.SymfoniaDataCollector.Assertions;
 
 namespace Sage.PL.JPK.Model.Implementation
 {
