@@ -5,7 +5,7 @@ using Sage.PL.JPK.Model.Domain;
 
 namespace Sage.PL.JPK.Model.Implementation
 {
-    public unsafe class JpkNullService
+    public unsafe class JpkNullService : IJpkService
     {
         /// <summary>
         /// Always reads null; assigned values are discarded.

@@ -10,7 +10,7 @@ namespace Sage.PL.JPK.UI.Converters
         /// Copies a native status record into a managed report state; source must point to a valid
         /// record for the whole call, as every field is read through it.
         /// </summary>
-        unsafe JpkReportState ConvertJpkStatusStructureToJpkReportState(SJpkStatus* source)
+        internal unsafe JpkReportState ConvertJpkStatusStructureToJpkReportState(SJpkStatus* source)
         {
             JpkReportState jpkReportState = new JpkReportState();
             jpkReportState.Id = source->nId;

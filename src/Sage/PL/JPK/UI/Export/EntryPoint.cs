@@ -95,8 +95,7 @@ namespace Sage.PL.JPK.UI.Export
         /// </summary>
         public void ShowParamsWindow()
         {
-            // Calls HideParamsWindow on the export manager, so this method never opens a window.
-            ExportManager.Instance.HideParamsWindow();
+            ExportManager.Instance.ShowParamsWindow();
         }
         #endregion
     }

@@ -1,0 +1,23 @@
+using Sage.PL.JPK.Model.Domain;
+
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Builds the native JpkReportService (20 bytes): roots for the settings service (offset 4), the
+    /// client context (8), the send view model (12) and the file repository (16); the last two
+    /// start empty and are filled on first use.
+    /// </summary>
+    internal static JpkReportService* JpkReportService_JpkReportService(JpkReportService* d, JpkSettingsService settingsService, ClientContext clientContext)
+    {
+        SetJpkSettingsServiceRoot(InitJpkSettingsServiceRoot((bia*)((nint)d + 4)), settingsService);
+        SetClientContextRoot(InitClientContextRoot((bhy*)((nint)d + 8)), clientContext);
+        InitSendJpkViewModelRoot((bib*)((nint)d + 12));
+        InitJpkFileRepositoryRoot((bic*)((nint)d + 16));
+        return d;
+    }
+
+    internal static ClientContext jxz(JpkReportService* d)
+    {
+        return GetClientContextRoot((bhy*)((nint)d + 8));
+    }
+}

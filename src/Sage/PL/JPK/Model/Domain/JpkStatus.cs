@@ -1,0 +1,11 @@
+namespace Sage.PL.JPK.Model.Domain
+{
+    public enum JpkStatus
+    {
+        None,
+        Prepared,
+        Sent,
+        Accepted,
+        Rejected
+    }
+}

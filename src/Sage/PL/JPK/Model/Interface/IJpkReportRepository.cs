@@ -1,0 +1,9 @@
+namespace Sage.PL.JPK.Model.Interface
+{
+    /// <summary>
+    /// Where the JPK reports are kept.
+    /// </summary>
+    public interface IJpkReportRepository
+    {
+    }
+}
