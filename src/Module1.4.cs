@@ -43,9 +43,9 @@ internal partial class Module1
             constructed = true;
         } finally {
             // On an exception the half-built tool is released through ___CxxCallUnwindDelDtor with
-            // ffr, so the caller never receives a partly constructed object.
+            // CObject_operator_delete, so the caller never receives a partly constructed object.
             if (!constructed) {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&ffr), (void*)tool);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&CObject_operator_delete), (void*)tool);
             }
         }
         return (CObject*)result;
