@@ -41,7 +41,7 @@ internal unsafe partial class Module1 {
 
     internal static ATL.CComBSTR* CComBSTR_operator_equal(ATL.CComBSTR* bstr, ATL.CComBSTR* bstrSrc) {
         char* copy = CComBSTR_Copy(bstrSrc);
-        *(char**)bstr = copy;
+        *(int*)bstr = (int)copy;
         // Failure is only when a non-null source produced a null copy; a null source legitimately
         // gives a null copy.
         if (*(int*)bstrSrc != 0 && copy == null) {
@@ -51,7 +51,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static char* CComBSTR_Copy(ATL.CComBSTR* bstr) {
-        char* source = *(char**)bstr;
+        char* source = (char*)*(int*)bstr;
         if (source == null) {
             return null;
         }
@@ -128,19 +128,19 @@ internal unsafe partial class Module1 {
 
     internal static ATL.CHandle* CHandle_operatorequal(ATL.CHandle* arg, ATL.CHandle* h) {
         // Ownership moves: the source is cleared so only the destination will close the handle.
-        void* handle = *(void**)h;
-        *(void**)h = null;
-        *(void**)arg = handle;
+        void* handle = (void*)*(int*)h;
+        *(int*)h = 0;
+        *(int*)arg = (int)handle;
         return arg;
     }
 
     internal static void CHandle_Attach(ATL.CHandle* arg, void* h) {
-        *(void**)arg = h;
+        *(int*)arg = (int)h;
     }
 
     internal static void* CHandle_Detach(ATL.CHandle* arg) {
-        void* h = *(void**)arg;
-        *(void**)arg = null;
+        void* h = (void*)*(int*)arg;
+        *(int*)arg = 0;
         return h;
     }
 
@@ -156,20 +156,20 @@ internal unsafe partial class Module1 {
         // All three fields are read before the source is cleared, so assigning a key to itself
         // keeps its values.
         uint samWOW64 = (uint)*(int*)((nint)key + 4);
-        ATL.CAtlTransactionManager* transactionManager = *(ATL.CAtlTransactionManager**)((nint)key + 8);
-        HKEY__* hKey = *(HKEY__**)key;
+        ATL.CAtlTransactionManager* transactionManager = (ATL.CAtlTransactionManager*)*(int*)((nint)key + 8);
+        HKEY__* hKey = (HKEY__*)*(int*)key;
         *(int*)key = 0;
         *(int*)((nint)key + 4) = 0;
         *(int*)((nint)key + 8) = 0;
-        *(HKEY__**)arg = hKey;
+        *(int*)arg = (int)hKey;
         *(int*)((nint)arg + 4) = (int)samWOW64;
-        *(ATL.CAtlTransactionManager**)((nint)arg + 8) = transactionManager;
+        *(int*)((nint)arg + 8) = (int)transactionManager;
         return arg;
     }
 
     internal static HKEY__* CRegKey_Detach(ATL.CRegKey* key) {
         // The key is handed back and the object is emptied, so it will no longer close that key.
-        HKEY__* hKey = *(HKEY__**)key;
+        HKEY__* hKey = (HKEY__*)*(int*)key;
         *(int*)key = 0;
         *(int*)((nint)key + 4) = 0;
         *(int*)((nint)key + 8) = 0;
@@ -180,7 +180,7 @@ internal unsafe partial class Module1 {
     /// Attach sets no access mask and no transaction manager, whatever the object held before.
     /// </summary>
     internal static void CRegKey_Attach(ATL.CRegKey* key, HKEY__* hKey) {
-        *(HKEY__**)key = hKey;
+        *(int*)key = (int)hKey;
         *(int*)((nint)key + 4) = 0;
         *(int*)((nint)key + 8) = 0;
     }
@@ -284,12 +284,12 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.error_category* std__Error_code__Cat(std.error_code* arg) {
-        return *(std.error_category**)((nint)arg + 4);
+        return (std.error_category*)*(int*)((nint)arg + 4);
     }
 
     internal static std.error_condition* std_make_error_condition(std.error_condition* arg, int _Val, std.error_category* _Cat) {
         *(int*)arg = _Val;
-        *(std.error_category**)((nint)arg + 4) = _Cat;
+        *(int*)((nint)arg + 4) = (int)_Cat;
         return arg;
     }
 
@@ -298,7 +298,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.error_category* std__Error_condition__Cat(std.error_condition* arg) {
-        return *(std.error_category**)((nint)arg + 4);
+        return (std.error_category*)*(int*)((nint)arg + 4);
     }
 
     internal static bool std__Error_condition__operator_equal(std.error_condition* arg, std.error_condition* _Right) {
@@ -308,12 +308,12 @@ internal unsafe partial class Module1 {
 
     internal static std.error_condition* std__Error_category__make_condition(std.error_category* arg, std.error_condition* param1, int param2) {
         *(int*)param1 = param2;
-        *(std.error_category**)((nint)param1 + 4) = arg;
+        *(int*)((nint)param1 + 4) = (int)arg;
         return param1;
     }
 
     internal static bool std__Error_category__equivalent(std.error_category* arg, std.error_code* _Code, int _Errval) {
-        return arg == *(std.error_category**)((nint)_Code + 4) && *(int*)_Code == _Errval;
+        return arg == (std.error_category*)*(int*)((nint)_Code + 4) && *(int*)_Code == _Errval;
     }
 
     internal static void std__System_error__System_error(std.system_error* arg) {

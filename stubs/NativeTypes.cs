@@ -86,7 +86,6 @@ internal struct gz { }
 internal struct ig { }
 internal struct ih { }
 internal struct ii { }
-internal struct tagVARIANT { }
 internal struct tm { }
 internal struct tt { }
 internal struct uc { }
