@@ -150,7 +150,7 @@ internal unsafe partial class Module1
     internal static DataSet kdi(CTblExportProxy* self, CObject* data, uint bExport)
     {
         IMFCDataToDataSet converter;
-        if (data == null || !ReadDataSetConvertersRoot((bkc*)((nint)self + 4)).TryGetValue(new string(*(sbyte**)CObject_GetRuntimeClass(data)), out converter))
+        if (data == null || !ReadDataSetConvertersRoot((bkc*)((nint)self + 4)).TryGetValue(new string((sbyte*)*(int*)CObject_GetRuntimeClass(data)), out converter))
         {
             return null;
         }

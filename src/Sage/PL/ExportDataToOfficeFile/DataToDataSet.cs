@@ -14,7 +14,7 @@ internal abstract unsafe class HostTableToDataSet : IMFCDataToDataSet
 {
     public DataSet ToDataSet(CObject* data)
     {
-        string name = new string(*(sbyte**)Module1.CObject_GetRuntimeClass(data));
+        string name = new string((sbyte*)*(int*)Module1.CObject_GetRuntimeClass(data));
         DataSet dataSet = new DataSet(name);
         DataTable table = dataSet.Tables.Add(name);
         int columns = Module1.HostTable_ColumnCount(data);

@@ -9,7 +9,6 @@ namespace Sage.PL.JPK.UI
     {
         private static readonly ExportManager instance = new ExportManager();
         private ExportWindow exportWindow;
-        private ParamsWindow paramsWindow;
 
         public static ExportManager Instance
         {
@@ -39,18 +38,9 @@ namespace Sage.PL.JPK.UI
         /// </summary>
         public void ShowParamsWindow()
         {
-            using (paramsWindow = new ParamsWindow())
+            using (ParamsWindow paramsWindow = new ParamsWindow())
             {
                 ParamsWindowResult = paramsWindow.ShowDialog();
-            }
-            paramsWindow = null;
-        }
-
-        public void HideParamsWindow()
-        {
-            if (paramsWindow != null)
-            {
-                paramsWindow.Close();
             }
         }
     }
