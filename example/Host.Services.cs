@@ -179,7 +179,7 @@ internal static unsafe partial class Host
         byte* view = (byte*)Module1.@new(264u);
         Module1.ihv((CMxWinFormsViewField*)view, 0u);
         Module1.CreateWinFormsControlSite((Microsoft.VisualC.MFC.CWinFormsView*)view, panel);
-        byte* site = *(byte**)(view + 236);
+        byte* site = (byte*)*(int*)(view + 236);
         Control control = Module1.GetWinFormsDefaultControl((Microsoft.VisualC.MFC.CWinFormsView*)view);
         Console.WriteLine("GetWinFormsDefaultControl " + (control == panel ? "the hosted panel" : Format(control)));
 

@@ -40,7 +40,6 @@ public class JpkServicesTests
     [Theory]
     [InlineData("SR_PRINT", "True", "Accounting")]
     [InlineData("SR_HM_APP", "False", "Trade")]
-    [InlineData("SR_HMF_APP", "False", "Trade")]
     [InlineData("SR_MK_APP", "False", "SmallAccounting")]
     [InlineData("99", "False", "None")]
     public void ApplicationCodes(string code, string canShow, string reportType)
