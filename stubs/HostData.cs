@@ -1,25 +1,11 @@
 // Stand-in for the host application's table classes (XRows, CLcollTbl, CTableColl, CLcollTraversal)
-// with their rows (IXRow) and MFC's runtime class of them, as native blocks read by offset; and the
-// document-exchange library's RepositoryException for a failed database status.
+// with their rows (IXRow) and MFC's runtime class of them, as native blocks read by offset.
 using System;
 using System.Collections.Generic;
 
 internal struct XRows { internal struct Iterator { } }
 internal struct CLcollTbl { }
 internal struct CTableColl { }
-
-namespace Sage.PL.PWF.Defs
-{
-    public class RepositoryException : Exception
-    {
-        public RepositoryException(int errorCode) : base("Repository status " + errorCode)
-        {
-            ErrorCode = errorCode;
-        }
-
-        public int ErrorCode { get; private set; }
-    }
-}
 
 internal unsafe partial class Module1
 {

@@ -98,6 +98,16 @@ namespace Sage.PL.PWF.Defs
         internal string Password { get; }
         public string Certificate { get; }
     }
+
+    public class RepositoryException : Exception
+    {
+        public RepositoryException(int errorCode) : base("Repository status " + errorCode)
+        {
+            ErrorCode = errorCode;
+        }
+
+        public int ErrorCode { get; private set; }
+    }
 }
 
 namespace Sage.PL.PWF.ApplicationLayer
