@@ -19,9 +19,8 @@ internal unsafe partial class Module1
     internal static void gvj(CDxReportTool* tool, CDxReportInfo* info, int wydruk)
     {
         DxReport report = ((FmFactory)gvi(tool)).CreateReport();
-        // grz reads an iterator as a whole pointer, so the 4-byte node links sit in zeroed 8-byte locals.
-        long end = *(int*)info;
-        long it = *(int*)end;
+        int end = *(int*)info;
+        int it = *(int*)end;
         for (; grb((std.zq*)&it, (std.zq*)&end); ggd((std.zq*)&it))
         {
             std.zg* entry = grz((std.zq*)&it);

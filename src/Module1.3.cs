@@ -42,7 +42,7 @@ internal partial class Module1
 
     internal static unsafe SAccCompany* gcn(std.yv* self)
     {
-        return *(SAccCompany **)self;
+        return (SAccCompany *)*(int *)self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -53,13 +53,13 @@ internal partial class Module1
 
     internal static unsafe std.yv* gcq(std.yv* self, SAccCompany* _Parg, std._Container_base0* _Pvector)
     {
-        *(SAccCompany **)self = _Parg;
+        *(int *)self = (int)_Parg;
         return self;
     }
 
     internal static unsafe SAccCompany* gcr(std.yv* self)
     {
-        return *(SAccCompany **)self;
+        return (SAccCompany *)*(int *)self;
     }
 
     internal static unsafe std.yv* gco(std.yv* self)
@@ -81,13 +81,13 @@ internal partial class Module1
 
     internal static unsafe std.yw* gcu(std.yw* self, SAccCompany* _Parg, std._Container_base0* _Pvector)
     {
-        *(SAccCompany **)self = _Parg;
+        *(int *)self = (int)_Parg;
         return self;
     }
 
     internal static unsafe SAccCompany* gcv(std.yw* self)
     {
-        return *(SAccCompany **)self;
+        return (SAccCompany *)*(int *)self;
     }
 
     internal static unsafe std.yw* gcw(std.yw* self)
@@ -221,7 +221,7 @@ internal partial class Module1
 
     internal static unsafe std.zk** gen(std.zb* self)
     {
-        return (std.zk **)(*(byte **)self + 4);
+        return (std.zk **)((byte *)*(int *)self + 4);
     }
 
     internal static unsafe uint* geo(std.zb* self, std.zj* _Val)
@@ -277,7 +277,7 @@ internal partial class Module1
 
     internal static unsafe std.zn* gfa(std.zn* self, std.zk* _Pnode, std.zi* _Plist)
     {
-        *(std.zk **)self = _Pnode;
+        *(int *)self = (int)_Pnode;
         return self;
     }
 
@@ -295,12 +295,12 @@ internal partial class Module1
 
     internal static unsafe std.zk* gfd(std.zr* self)
     {
-        return *(std.zk **)self;
+        return (std.zk *)*(int *)self;
     }
 
     internal static unsafe std.zh** gfg(std.zd* self)
     {
-        return (std.zh **)(*(byte **)self + 4);
+        return (std.zh **)((byte *)*(int *)self + 4);
     }
 
     internal static unsafe ATL.cf* gfh(std.zd* self, std.zg* _Val)
@@ -328,7 +328,7 @@ internal partial class Module1
 
     internal static unsafe std.zo* gfl(std.zo* self, std.zh* _Pnode, std.zf* _Plist)
     {
-        *(std.zh **)self = _Pnode;
+        *(int *)self = (int)_Pnode;
         return self;
     }
 
@@ -346,7 +346,7 @@ internal partial class Module1
 
     internal static unsafe std.zh* gfo(std.zs* self)
     {
-        return *(std.zh **)self;
+        return (std.zh *)*(int *)self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -409,7 +409,7 @@ internal partial class Module1
 
     internal static unsafe std.zk** gfu(std.zb* self)
     {
-        return *(std.zk ***)self;
+        return (std.zk **)*(int *)self;
     }
 
     internal static unsafe std.zy* gfv(std.zy* self)
@@ -454,7 +454,7 @@ internal partial class Module1
 
     internal static unsafe std.zp* gfz(std.zp* self, std.zk* _Pnode, std.zi* _Plist)
     {
-        *(std.zk **)self = _Pnode;
+        *(int *)self = (int)_Pnode;
         return self;
     }
 
@@ -466,12 +466,12 @@ internal partial class Module1
 
     internal static unsafe std.zh** ggb(std.zd* self)
     {
-        return *(std.zh ***)self;
+        return (std.zh **)*(int *)self;
     }
 
     internal static unsafe std.zq* ggc(std.zq* self, std.zh* _Pnode, std.zf* _Plist)
     {
-        *(std.zh **)self = _Pnode;
+        *(int *)self = (int)_Pnode;
         return self;
     }
 
@@ -553,13 +553,13 @@ internal partial class Module1
 
     internal static unsafe std.zr* ggk(std.zr* self, std.zk* _Pnode, std.zi* _Plist)
     {
-        *(std.zk **)self = _Pnode;
+        *(int *)self = (int)_Pnode;
         return self;
     }
 
     internal static unsafe std.zs* ggm(std.zs* self, std.zh* _Pnode, std.zf* _Plist)
     {
-        *(std.zh **)self = _Pnode;
+        *(int *)self = (int)_Pnode;
         return self;
     }
 
@@ -768,7 +768,7 @@ internal partial class Module1
 
     internal static unsafe std.zk** ghr(std.zb* self)
     {
-        return (std.zk **)(*(byte **)self + 8);
+        return (std.zk **)((byte *)*(int *)self + 8);
     }
 
     internal static unsafe uint ght(std.zd* self)
@@ -778,7 +778,7 @@ internal partial class Module1
 
     internal static unsafe std.zh** ghv(std.zd* self)
     {
-        return (std.zh **)(*(byte **)self + 8);
+        return (std.zh **)((byte *)*(int *)self + 8);
     }
 
     internal static unsafe uint ghx(std.zu* self)
@@ -1127,7 +1127,7 @@ internal partial class Module1
         // Every call must be paired with exactly one gnt on the same slot, or the dictionary is
         // never collected.
         IntPtr ptr = (IntPtr)GCHandle.Alloc(t);
-        *(void**)self = ptr.ToPointer();
+        *(int*)self = (int)ptr.ToPointer();
         return self;
     }
 
@@ -1209,7 +1209,7 @@ internal partial class Module1
 
     internal static unsafe std.zg* gra(std.zo* self)
     {
-        return (std.zg *)(*(byte **)self + 16);
+        return (std.zg *)((byte *)*(int *)self + 16);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1220,12 +1220,12 @@ internal partial class Module1
 
     internal static unsafe void grc(std.afc* self)
     {
-        delete(*(void **)self);
+        delete((void *)*(int *)self);
     }
 
     internal static unsafe void grd(std.zm* self)
     {
-        delete(*(void **)self);
+        delete((void *)*(int *)self);
     }
 
     internal static unsafe std.afb* gre(std.afb* self, std.afd* _Parg, std.afe* _Al)
@@ -1250,17 +1250,17 @@ internal partial class Module1
 
     internal static unsafe std.zh** gri(std.afb* self)
     {
-        return *(std.zh ***)self;
+        return (std.zh **)*(int *)self;
     }
 
     internal static unsafe std.zh** grj(std.afb* self)
     {
-        return (std.zh **)(*(byte **)self + 8);
+        return (std.zh **)((byte *)*(int *)self + 8);
     }
 
     internal static unsafe std.zh** grk(std.afb* self)
     {
-        return (std.zh **)(*(byte **)self + 4);
+        return (std.zh **)((byte *)*(int *)self + 4);
     }
 
     internal static unsafe ATL.cf* grm(std.afb* self, std.zh* _Pnode)
@@ -1286,12 +1286,12 @@ internal partial class Module1
 
     internal static unsafe void grq(std.zt* self)
     {
-        delete(*(void **)self);
+        delete((void *)*(int *)self);
     }
 
     internal static unsafe std.zg* grr(std.zo* self)
     {
-        return (std.zg *)(*(byte **)self + 16);
+        return (std.zg *)((byte *)*(int *)self + 16);
     }
 
     internal static unsafe std.zg* grs(std.zg* _Val)
@@ -1319,7 +1319,7 @@ internal partial class Module1
 
     internal static unsafe std.zg* grz(std.zq* self)
     {
-        return (std.zg *)(*(byte **)self + 16);
+        return (std.zg *)((byte *)*(int *)self + 16);
     }
 
     internal static unsafe std.zm* gsa(std.zm* self, std.afe* _Al)

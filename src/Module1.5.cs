@@ -45,7 +45,7 @@ internal partial class Module1
 	internal unsafe static void igt(CMxWinFormsView* self, uint nType, int cx, int cy)
 	{
 		ksl((CWinFormsView*)self, nType, cx, cy);
-		CWinFormsControlSite* site = *(CWinFormsControlSite**)((byte*)self + 236);
+		CWinFormsControlSite* site = (CWinFormsControlSite*)*(int*)((byte*)self + 236);
 		System.Windows.Forms.Control control = null;
 		if (site != null)
 		{
@@ -73,7 +73,7 @@ internal partial class Module1
 		ksi((CWinFormsView*)self, bActivate, pActivateView, pDeactiveView);
 		if (bActivate != 0)
 		{
-			CWinFormsControlSite* site = *(CWinFormsControlSite**)((byte*)self + 236);
+			CWinFormsControlSite* site = (CWinFormsControlSite*)*(int*)((byte*)self + 236);
 			System.Windows.Forms.Control control = ((site != null) ? GetControlFromSite(site) : null);
 			if (control != null && control.CanFocus)
 			{
@@ -121,7 +121,7 @@ internal partial class Module1
 	internal unsafe static void iic(CMxWinFormsViewField* self)
 	{
 		igs((CMxWinFormsView*)self);
-		CWinFormsControlSite* site = *(CWinFormsControlSite**)((byte*)self + 236);
+		CWinFormsControlSite* site = (CWinFormsControlSite*)*(int*)((byte*)self + 236);
 		System.Windows.Forms.Control control = null;
 		if (site != null)
 		{
@@ -645,7 +645,7 @@ internal partial class Module1
 			// The source is rebuilt from the index because ivl may have moved the buffer and left
 			// _Val dangling.
 			ATL.cf* source = (ATL.cf*)(index * 4 + *(int*)self);
-			ATL.cf* slot = *(ATL.cf**)((byte*)self + 4);
+			ATL.cf* slot = (ATL.cf*)*(int*)((byte*)self + 4);
 			bool constructed = false;
 			try
 			{
@@ -671,7 +671,7 @@ internal partial class Module1
 			{
 				Module1.ivl(self, 1u);
 			}
-			ATL.cf* slot = *(ATL.cf**)((byte*)self + 4);
+			ATL.cf* slot = (ATL.cf*)*(int*)((byte*)self + 4);
 			bool constructed = false;
 			try
 			{

@@ -784,7 +784,7 @@ internal unsafe partial class Module1
             return 0;
         }
 
-        System.String h = new System.String(*(sbyte**)pRuntimeClass);
+        System.String h = new System.String((sbyte*)*(int*)pRuntimeClass);
         IMFCDataToDataSet e = CreateDataToDataSet(d, h);
         if (e == null)
         {

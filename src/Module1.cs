@@ -187,7 +187,7 @@ internal unsafe partial class Module1 {
 
     internal static HWND__* CWnd_get_safe_hwnd(CWnd* arg) {
         // A null window gives a null handle instead of a dereference.
-        return arg != null ? *(HWND__**)((nint)arg + 32) : null;
+        return arg != null ? (HWND__*)*(int*)((nint)arg + 32) : null;
     }
 
     internal static std.exception_ptr* std__Exception_ptr_assign(std.exception_ptr* arg, std.exception_ptr* _Rhs) {
@@ -405,7 +405,7 @@ internal unsafe partial class Module1 {
             ChartListFacadeRoot_Arrow((hn*)((nint)arg + 8));
             CWnd* mainWnd = AfxGetMainWnd();
             // A missing main window yields a null owner handle rather than a failed dereference.
-            HWND__* safeHwnd = (mainWnd != null) ? *(HWND__**)((nint)mainWnd + 32) : null;
+            HWND__* safeHwnd = (mainWnd != null) ? (HWND__*)*(int*)((nint)mainWnd + 32) : null;
             // The new form is appended to the list held at offset 4, which keeps every open chart
             // window referenced from the native side after this call returns.
             FormListRoot_Arrow((hm*)((nint)arg + 4)).Add(ChartListClientFacade.ShowChartsList(new CWin32Window(safeHwnd), new ChartListData((System.Data.DataSet)null, stream), session, appIcon));
@@ -490,7 +490,7 @@ internal unsafe partial class Module1 {
         // A normal handle with a null target lets a native object hold a managed reference the
         // collector will not move or free; the slot stores the handle value.
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
-        *(void**)root = handle.ToPointer();
+        *(int*)root = (int)handle.ToPointer();
         return root;
     }
 
@@ -529,7 +529,7 @@ internal unsafe partial class Module1 {
     internal static hn* ChartListFacadeRoot_Ctor(hn* root) {
         // Same handle scheme as the form list, holding the facade instead of the form list.
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
-        *(void**)root = handle.ToPointer();
+        *(int*)root = (int)handle.ToPointer();
         return root;
     }
 
@@ -611,7 +611,7 @@ internal unsafe partial class Module1 {
     internal static bool std_string_Inside(std.ey* p_string, sbyte* _Ptr) {
         if (_Ptr != null) {
             uint reserved = (uint)*(int*)((nint)p_string + 20);
-            sbyte* start = 16u <= reserved ? *(sbyte**)p_string : (sbyte*)p_string;
+            sbyte* start = 16u <= reserved ? (sbyte*)*(int*)p_string : (sbyte*)p_string;
             if ((nuint)_Ptr >= (nuint)start) {
                 if ((nuint)(*(int*)((nint)p_string + 16) + (nint)start) > (nuint)_Ptr) {
                     return true;
@@ -791,7 +791,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static Control GetWinFormsDefaultControl(Microsoft.VisualC.MFC.CWinFormsView* view) {
-        Microsoft.VisualC.MFC.CWinFormsControlSite* site = *(Microsoft.VisualC.MFC.CWinFormsControlSite**)((nint)view + 236);
+        Microsoft.VisualC.MFC.CWinFormsControlSite* site = (Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((nint)view + 236);
 
         Control controlToReturn = null;
 
@@ -803,7 +803,7 @@ internal unsafe partial class Module1 {
         return controlToReturn;
     }
 
-    internal static CWnd* CMxWinFormsObj_GetCWnd(CMxWinFormsObj* obje) => *(CWnd**)((nint)obje + 160);
+    internal static CWnd* CMxWinFormsObj_GetCWnd(CMxWinFormsObj* obje) => (CWnd*)*(int*)((nint)obje + 160);
 
     internal static CObject* CChartListViewObj_CreateObject() {
         CChartListViewObj* chartListViewObj = (CChartListViewObj*)@new(186u);

@@ -51,7 +51,7 @@ internal unsafe partial class Module1
     /// <summary>Makes the form the host's main window: a CWnd block with its handle at +32.</summary>
     internal static void SetHostMainWindow(Form form)
     {
-        hostMainWnd = (CWnd*)@new(120u);
+        hostMainWnd = (CWnd*)@new(36u);
         *(int*)((nint)hostMainWnd + 32) = (int)form.Handle;
     }
 

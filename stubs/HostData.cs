@@ -20,7 +20,7 @@ internal unsafe partial class Module1
         IntPtr runtimeClass;
         if (!hostClasses.TryGetValue(name, out runtimeClass))
         {
-            runtimeClass = (IntPtr)@new(32u);
+            runtimeClass = (IntPtr)@new(4u);
             *(int*)runtimeClass = NewCStringText(name);
             hostClasses[name] = runtimeClass;
         }

@@ -26,7 +26,7 @@ internal unsafe partial class Module1
         IntPtr sink = (IntPtr)(site + 236);
         control.Enter += (sender, e) => Microsoft_VisualC_MFC_CWinFormsControlSite_Control_Enter((CWinFormsControlSite*)sink, sender, e);
         control.Validated += (sender, e) => Microsoft_VisualC_MFC_CWinFormsControlSite_OnControlValidated((CWinFormsControlSite*)sink, sender, e);
-        *(CWinFormsControlSite**)((nint)view + 236) = (CWinFormsControlSite*)site;
+        *(int*)((nint)view + 236) = (int)site;
     }
 
     /// <summary>COleControlSite's focus notice: the site now holds the focus.</summary>

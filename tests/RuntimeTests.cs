@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using Xunit;
@@ -185,6 +186,23 @@ public unsafe class RuntimeTests
         Assert.NotEqual(*(int*)s, *(int*)copy);
         Module1.std_string_dctr(s);
         Assert.Equal(0u, Module1.std_string_size(s));
+    }
+
+    [Fact]
+    public void VectorPushBackGrowsAndCopiesItsOwnElement()
+    {
+        // first, end and capacity end, each a 4-byte slot
+        std.ano* vector = (std.ano*)Block(12);
+        ATL.cf* first = (ATL.cf*)Block(4), second = (ATL.cf*)Block(4);
+        *(int*)first = Module1.NewCStringText("first");
+        *(int*)second = Module1.NewCStringText("second");
+        Module1.ivj(vector, first);
+        Module1.ivj(vector, second);
+        // Its own first element, while the push grows and moves the buffer.
+        Module1.ivj(vector, (ATL.cf*)*(int*)vector);
+        Assert.Equal(3u, Module1.ivo(vector));
+        byte* slots = (byte*)*(int*)vector;
+        Assert.Equal(new[] { "first", "second", "first" }, new[] { 0, 4, 8 }.Select(at => new string(Module1.kks((ATL.fq*)(slots + at)))));
     }
 
     [Fact]
