@@ -23,16 +23,21 @@ internal static unsafe partial class Host
     {
         DIAGNOSTICS.CTracerProxy* proxy = Module1.CreateTracerProxy(Text(args[0]));
         Module1.SetTracerListener(proxy, Text(args[1]), Text(args[2]));
+        bool known = true;
         switch (args[3].ToLowerInvariant())
         {
         case "error": Module1.TraceError(proxy, Text(args[4])); break;
         case "information": Module1.TraceInformation(proxy, Text(args[4])); break;
         case "warning": Module1.TraceWarning(proxy, Text(args[4])); break;
         case "critical": Module1.TraceCritical(proxy, Text(args[4])); break;
-        default: Console.WriteLine("Level unknown " + args[3]); break;
+        default: Console.WriteLine("Level unknown " + args[3]); known = false; break;
         }
         Module1.DestructTracerProxy(proxy);
         Module1.delete(proxy);
+        if (!known)
+        {
+            return;
+        }
         using (StreamReader reader = new StreamReader(new FileStream(args[2], FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
         {
             Console.WriteLine("File " + args[2]);
