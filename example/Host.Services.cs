@@ -93,7 +93,7 @@ internal static unsafe partial class Host
             ATL.cf* pair = (ATL.cf*)Module1.@new(8u);
             *(int*)pair = Module1.NewCStringText(entry.Substring(0, equals));
             *(int*)((byte*)pair + 4) = Module1.NewCStringText(entry.Substring(equals + 1));
-            long result;
+            int result;
             std.zq end = default;
             Module1.grf((std.afb*)info, (std.zo*)&result, end, (std.zg*)pair);
             Module1.kku(pair);

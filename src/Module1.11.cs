@@ -66,13 +66,7 @@ internal unsafe partial class Module1
 		return (Pwf)handle.Target;
 	}
 
-	[SecuritySafeCritical]
-	internal static Pwf jbh(ayf* self)
-	{
-		IntPtr handleValue = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)handleValue;
-		return (Pwf)handle.Target;
-	}
+	internal static Pwf jbh(ayf* self) => jbg(self);
 
 	[SecuritySafeCritical]
 	internal static DriveController jbl(bam* self)
@@ -82,11 +76,5 @@ internal unsafe partial class Module1
 		return (DriveController)handle.Target;
 	}
 
-	[SecuritySafeCritical]
-	internal static DriveController jbm(bam* self)
-	{
-		IntPtr handleValue = new IntPtr(*(int*)self);
-		GCHandle handle = (GCHandle)handleValue;
-		return (DriveController)handle.Target;
-	}
+	internal static DriveController jbm(bam* self) => jbl(self);
 }

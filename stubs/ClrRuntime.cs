@@ -72,34 +72,12 @@ internal unsafe partial class Module1
     /// <summary>0 before native startup, 1 while it runs, 2 once done.</summary>
     internal static int __native_startup_state;
 
-    private static readonly List<IntPtr> atExitFunctions = new List<IntPtr>();
-
     /// <summary>Registers a function to run when the module is unloaded, last registered first.</summary>
     internal static int _atexit_m(delegate*<void> function)
     {
-        lock (atExitFunctions)
-        {
-            if (atExitFunctions.Count == 0)
-            {
-                ModuleUninitializer._ModuleUninitializer.AddHandler(RunAtExitFunctions);
-            }
-            atExitFunctions.Add((IntPtr)function);
-        }
+        IntPtr target = (IntPtr)function;
+        ModuleUninitializer._ModuleUninitializer.AddHandler((sender, e) => ((delegate*<void>)target)());
         return 0;
-    }
-
-    private static void RunAtExitFunctions(object sender, EventArgs e)
-    {
-        IntPtr[] run;
-        lock (atExitFunctions)
-        {
-            run = atExitFunctions.ToArray();
-            atExitFunctions.Clear();
-        }
-        for (int i = run.Length - 1; i >= 0; i--)
-        {
-            ((delegate*<void>)run[i])();
-        }
     }
 
     /// <summary>True in the process's default application domain.</summary>

@@ -69,7 +69,7 @@ internal unsafe partial class Module1
             return 0;
         }
         ushort type = *(ushort*)source;
-        if (type > 23 || type == 9 || type == 12 || type == 13 || type == 14 || type == 15)
+        if (type > 23 || type == 9 || type == 12 || type == 13 || type == 15)
         {
             return unchecked((int)0x80020008);
         }

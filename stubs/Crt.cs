@@ -131,10 +131,13 @@ internal unsafe partial class Module1
         return localTime;
     }
 
-    /// <summary>std::exception's destructor: frees the message text it owns (slot at +4).</summary>
+    /// <summary>std::exception's destructor: frees the message text (slot at +4) if it owns it (+8).</summary>
     internal static void klq(std.exception* exception)
     {
-        delete((void*)*(int*)((nint)exception + 4));
+        if (*(int*)((nint)exception + 8) != 0)
+        {
+            delete((void*)*(int*)((nint)exception + 4));
+        }
         *(int*)((nint)exception + 4) = 0;
     }
 

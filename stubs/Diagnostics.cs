@@ -23,6 +23,7 @@ namespace DIAGNOSTICS
 
         public void SetListener(string listenerName, string listenerFile)
         {
+            source.Listeners[listenerName]?.Close();
             source.Listeners.Remove(listenerName);
             source.Listeners.Add(new TextWriterTraceListener(listenerFile, listenerName));
         }

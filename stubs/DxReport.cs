@@ -1,6 +1,6 @@
 // Stand-in for the report library: its factory (reached by the host through COM), the report it
 // makes (a plain renderer: prints its entries to standard output, the printer here, or shows them
-// in a preview window), the company info type, and the std::map internals the report info uses.
+// in a preview window) and the company info type.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,23 +50,5 @@ public class DxReport
             });
             form.ShowDialog();
         }
-    }
-}
-
-internal unsafe partial class Module1
-{
-    /// <summary>std::_Nil_obj, the tag passed to the tree's insert.</summary>
-    internal static std._Nil cqp;
-
-    /// <summary>std::_Tree::_Buyheadnode: a 24-byte head node linked to itself, black, nil.</summary>
-    internal static int gsg(std.zt* self)
-    {
-        byte* node = (byte*)@new(24u);
-        *(int*)node = (int)node;
-        *(int*)(node + 4) = (int)node;
-        *(int*)(node + 8) = (int)node;
-        node[12] = 1;
-        node[13] = 1;
-        return (int)node;
     }
 }

@@ -19,7 +19,7 @@ internal unsafe partial class Module1
     private static void MapHeap()
     {
         // PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED_NOREPLACE.
-        for (long address = HeapBase; address < 0x80000000L; address += HeapSize)
+        for (long address = HeapBase; address + HeapSize <= 0x80000000L; address += HeapSize)
         {
             IntPtr p = libc_mmap(new IntPtr(address), new UIntPtr((ulong)HeapSize), 3, 0x02 | 0x20 | 0x100000, -1, IntPtr.Zero);
             if ((long)p == address)

@@ -12,19 +12,16 @@ internal unsafe partial class Module1
     // A table object: +0 its CRuntimeClass (in place of the vtable whose GetRuntimeClass gives it),
     // +4 column count, +8 column names (CString slots), +12 row count, +16 its rows (IXRow*).
     // A row (IXRow): +8 its cells (CString slots, one a column), +12 the table it belongs to.
-    private static readonly Dictionary<string, IntPtr> hostClasses = new Dictionary<string, IntPtr>();
+    private static readonly Dictionary<string, int> hostClasses = new Dictionary<string, int>();
 
     /// <summary>The runtime class of that name; its first field points to the name.</summary>
     internal static CRuntimeClass* HostRuntimeClass(string name)
     {
-        IntPtr runtimeClass;
-        if (!hostClasses.TryGetValue(name, out runtimeClass))
-        {
-            runtimeClass = (IntPtr)@new(4u);
-            *(int*)runtimeClass = NewCStringText(name);
-            hostClasses[name] = runtimeClass;
-        }
-        return (CRuntimeClass*)runtimeClass;
+        int slot;
+        hostClasses.TryGetValue(name, out slot);
+        CRuntimeClass* runtimeClass = RuntimeClass(ref slot, name, null);
+        hostClasses[name] = slot;
+        return runtimeClass;
     }
 
     /// <summary>Builds a host table object of the named class; each row has a cell a column.</summary>

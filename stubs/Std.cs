@@ -296,6 +296,21 @@ internal unsafe partial class Module1
         return (int)where;
     }
 
+    /// <summary>std::_Nil_obj, the tag passed to the tree's insert.</summary>
+    internal static std._Nil cqp;
+
+    /// <summary>std::_Tree::_Buyheadnode: a 24-byte head node linked to itself, black, nil.</summary>
+    internal static int gsg(std.zt* self)
+    {
+        byte* node = (byte*)@new(24u);
+        *(int*)node = (int)node;
+        *(int*)(node + 4) = (int)node;
+        *(int*)(node + 8) = (int)node;
+        node[12] = 1;
+        node[13] = 1;
+        return (int)node;
+    }
+
     /// <summary>_Buynode: a red node linked to the head, holding a copy of the pair.</summary>
     internal static std.zh* gtj(std.zm* self, std.zg* value)
     {
