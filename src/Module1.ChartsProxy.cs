@@ -439,8 +439,8 @@ internal unsafe partial class Module1
             {
                 MemoryStream memoryStream = fta(new string(xml));
                 Icon icon = fsz();
-                // A null stream means the layout XML was empty. That fact is passed to fsy as its
-                // flag.
+                // A null stream means the layout XML was empty. That fact is passed to newSessionData
+                // as its flag.
                 AppSessionData appSession = newSessionData(memoryStream == null);
                 fti((uq*)((nint)self + 8));
                 CWnd* mainWnd = AfxGetMainWnd();

@@ -13,8 +13,7 @@ internal partial class Module1
     /// method returns.
     /// </summary>
     internal static unsafe void guv() {
-        _atexit_m((delegate*<void>)(&guw));
-        return;
+        _atexit_m(&guw);
     }
 
     /// <summary>
@@ -22,15 +21,13 @@ internal partial class Module1
     /// null when the allocation itself returns null.
     /// </summary>
     internal static unsafe CObject* guz() {
-        CDxReportTool* tool;
-        bool constructed;
         CDxReportTool* result;
         // The size must match the native layout; gvi reads the factory handle slot at offset 104,
         // which is the last 4 bytes of these 108.
-        tool = (CDxReportTool*)@new(108u);
+        CDxReportTool* tool = (CDxReportTool*)@new(108u);
         // The flag stays false until construction finishes, so the finally block can tell a normal
-        // exit from an exception thrown by fom or gvf.
-        constructed = false;
+        // exit from an exception thrown by CControlObject_CControlObject or gvf.
+        bool constructed = false;
         try {
             if (tool != null) {
                 CControlObject_CControlObject((CControlObject*)tool, 0u);
@@ -45,19 +42,18 @@ internal partial class Module1
             // On an exception the half-built tool is released through ___CxxCallUnwindDelDtor with
             // CObject_operator_delete, so the caller never receives a partly constructed object.
             if (!constructed) {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&CObject_operator_delete), (void*)tool);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&CObject_operator_delete), tool);
             }
         }
         return (CObject*)result;
     }
 
     /// <summary>
-    /// Runs the same fom step with a zero argument that guz uses during construction. The flags
-    /// value is not passed on.
+    /// Runs the same CControlObject_CControlObject step with a zero argument that guz uses during
+    /// construction. The flags value is not passed on.
     /// </summary>
     internal static unsafe void gva(CDxReportTool* tool, uint flags) {
         CControlObject_CControlObject((CControlObject*)tool, 0u);
-        return;
     }
 
     internal static unsafe CRuntimeClass* gvb() {
@@ -75,7 +71,7 @@ internal partial class Module1
             // The COM interface pointer is wrapped as a runtime callable wrapper and stored as the
             // handle's target. The slot must already hold a handle allocated by gvo, because gvq
             // only changes the target of an existing handle.
-            gvq((fa*)((nint)tool + 104), System.Runtime.InteropServices.Marshal.GetObjectForIUnknown((System.IntPtr)(void*)kno(GetFmFactory())));
+            gvq((fa*)((nint)tool + 104), System.Runtime.InteropServices.Marshal.GetObjectForIUnknown((System.IntPtr)kno(GetFmFactory())));
         }
         // Read back through the handle rather than returned from the branch, so the first call and
         // later calls take the same path.
@@ -93,8 +89,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
     internal static unsafe fa* gvo(fa* handleField) {
-        System.IntPtr handle;
-        handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)handleField = (int)handle.ToPointer();
         return handleField;
     }
@@ -106,8 +101,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     internal static unsafe void gvp(fa* handleField) {
-        System.Runtime.InteropServices.GCHandle handle;
-        handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)handleField);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)handleField);
         handle.Free();
         *(int*)handleField = 0;
     }
@@ -119,8 +113,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     internal static unsafe fa* gvq(fa* handleField, object t) {
-        System.Runtime.InteropServices.GCHandle handle;
-        handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)handleField);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)handleField);
         handle.Target = t;
         return handleField;
     }
@@ -131,23 +124,22 @@ internal partial class Module1
     /// </summary>
     [System.Security.SecuritySafeCritical]
     internal static unsafe object gvr(fa* handleField) {
-        System.Runtime.InteropServices.GCHandle handle;
-        handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)handleField);
-        return (object)handle.Target;
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)handleField);
+        return handle.Target;
     }
 
     /// <summary>
     /// Registers gxh for managed shutdown, in the same way guv registers guw.
     /// </summary>
     internal static unsafe void gxg() {
-        _atexit_m((delegate*<void>)(&gxh));
+        _atexit_m(&gxh);
     }
 
     /// <summary>
     /// Registers gyp for managed shutdown, in the same way guv registers guw.
     /// </summary>
     internal static unsafe void gyo() {
-        _atexit_m((delegate*<void>)(&gyp));
+        _atexit_m(&gyp);
     }
 
     /// <summary>
@@ -156,8 +148,7 @@ internal partial class Module1
     /// address fields that start at 16.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKPodmiot gyu(JpkPodmiotConverter* converter, SJpkPodmiot* source) {
-        Sage.PL.JPK.Model.Schema.JPKPodmiot result;
-        result = new Sage.PL.JPK.Model.Schema.JPKPodmiot();
+        Sage.PL.JPK.Model.Schema.JPKPodmiot result = new Sage.PL.JPK.Model.Schema.JPKPodmiot();
         result.IdentyfikatorPodmiotu = new Sage.PL.JPK.Model.Schema.TIdentyfikatorOsobyNiefizycznej();
         result.IdentyfikatorPodmiotu.PelnaNazwa = new string(kks((ATL.fq*)source));
         result.IdentyfikatorPodmiotu.NIP = new string(kks((ATL.fq*)((nint)source + 4)));
@@ -187,31 +178,21 @@ internal partial class Module1
     /// becomes 1234.57.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKPZWartosc gyx(JpkMagPzConverter* converter, SJpkDowodMagazynowy* source) {
-        Sage.PL.JPK.Model.Schema.JPKPZWartosc result;
-        SJpkDowodMagazynowy* invoiceNumber;
-        System.DateTime invoiceDate;
-        System.DateTime receiptDate;
-        result = new Sage.PL.JPK.Model.Schema.JPKPZWartosc();
+        Sage.PL.JPK.Model.Schema.JPKPZWartosc result = new Sage.PL.JPK.Model.Schema.JPKPZWartosc();
         result.NumerPZ = new string(kks((ATL.fq*)((nint)source + 4)));
-        System.DateTime documentDate;
-        decimal amount;
         // The offsets follow the native record: number at 4, document date at 8, an 8-byte amount
         // at 12, receipt date at 20, supplier at 24, invoice number at 28 and invoice date at 32.
-        documentDate = gkt(*(FF_DATE*)((nint)source + 8));
-        result.DataPZ = documentDate;
-        amount = new decimal(ROUND(*(double*)((nint)source + 12), 2));
-        result.WartoscPZ = amount;
-        receiptDate = gkt(*(FF_DATE*)((nint)source + 20));
-        result.DataOtrzymaniaPZ = receiptDate;
+        result.DataPZ = gkt(*(FF_DATE*)((nint)source + 8));
+        result.WartoscPZ = new decimal(ROUND(*(double*)((nint)source + 12), 2));
+        result.DataOtrzymaniaPZ = gkt(*(FF_DATE*)((nint)source + 20));
         result.Dostawca = new string(kks((ATL.fq*)((nint)source + 24)));
-        invoiceNumber = (SJpkDowodMagazynowy*)((nint)source + 28);
+        ATL.fq* invoiceNumber = (ATL.fq*)((nint)source + 28);
         // The invoice number and date are filled only when klz returns false for the field at
         // offset 28. Otherwise NumerFaPZ and DataFaPZ keep their default values, and the date at
         // 32 is not converted.
-        if (!klz((ATL.fq*)invoiceNumber)) {
-            result.NumerFaPZ = new string(kks((ATL.fq*)invoiceNumber));
-            invoiceDate = gkt(*(FF_DATE*)((nint)source + 32));
-            result.DataFaPZ = invoiceDate;
+        if (!klz(invoiceNumber)) {
+            result.NumerFaPZ = new string(kks(invoiceNumber));
+            result.DataFaPZ = gkt(*(FF_DATE*)((nint)source + 32));
         }
         return result;
     }
@@ -221,22 +202,15 @@ internal partial class Module1
     /// units become 2.123457 while a price of 9.999 becomes 10.00.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKPZWiersz gyy(JpkMagPzWierszConverter* converter, SJpkDowodMagazynowyWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKPZWiersz result;
-        decimal lineValue;
-        decimal unitPrice;
-        result = new Sage.PL.JPK.Model.Schema.JPKPZWiersz();
+        Sage.PL.JPK.Model.Schema.JPKPZWiersz result = new Sage.PL.JPK.Model.Schema.JPKPZWiersz();
         result.Numer2PZ = new string(kks((ATL.fq*)((nint)source + 4)));
         result.KodTowaruPZ = new string(kks((ATL.fq*)((nint)source + 8)));
         result.NazwaTowaruPZ = new string(kks((ATL.fq*)((nint)source + 12)));
-        decimal quantity;
         // The quantity field is 8 bytes at offset 16, which is why the unit at 24 follows it.
-        quantity = new decimal(ROUND(*(double*)((nint)source + 16), 6));
-        result.IloscPrzyjetaPZ = quantity;
+        result.IloscPrzyjetaPZ = new decimal(ROUND(*(double*)((nint)source + 16), 6));
         result.JednostkaMiaryPZ = new string(kks((ATL.fq*)((nint)source + 24)));
-        unitPrice = new decimal(ROUND(*(double*)((nint)source + 28), 2));
-        result.CenaJednPZ = unitPrice;
-        lineValue = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.WartoscPozycjiPZ = lineValue;
+        result.CenaJednPZ = new decimal(ROUND(*(double*)((nint)source + 28), 2));
+        result.WartoscPozycjiPZ = new decimal(ROUND(*(double*)((nint)source + 36), 2));
         return result;
     }
 
@@ -244,21 +218,14 @@ internal partial class Module1
     /// Same record layout and rounding as the receipt line, written into the issue-line fields.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKWZWiersz gza(JpkMagWzWierszConverter* converter, SJpkDowodMagazynowyWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKWZWiersz result;
-        decimal lineValue;
-        decimal unitPrice;
-        result = new Sage.PL.JPK.Model.Schema.JPKWZWiersz();
+        Sage.PL.JPK.Model.Schema.JPKWZWiersz result = new Sage.PL.JPK.Model.Schema.JPKWZWiersz();
         result.Numer2WZ = new string(kks((ATL.fq*)((nint)source + 4)));
         result.KodTowaruWZ = new string(kks((ATL.fq*)((nint)source + 8)));
         result.NazwaTowaruWZ = new string(kks((ATL.fq*)((nint)source + 12)));
-        decimal quantity;
-        quantity = new decimal(ROUND(*(double*)((nint)source + 16), 6));
-        result.IloscWydanaWZ = quantity;
+        result.IloscWydanaWZ = new decimal(ROUND(*(double*)((nint)source + 16), 6));
         result.JednostkaMiaryWZ = new string(kks((ATL.fq*)((nint)source + 24)));
-        unitPrice = new decimal(ROUND(*(double*)((nint)source + 28), 2));
-        result.CenaJednWZ = unitPrice;
-        lineValue = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.WartoscPozycjiWZ = lineValue;
+        result.CenaJednWZ = new decimal(ROUND(*(double*)((nint)source + 28), 2));
+        result.WartoscPozycjiWZ = new decimal(ROUND(*(double*)((nint)source + 36), 2));
         return result;
     }
 
@@ -267,18 +234,11 @@ internal partial class Module1
     /// and the source location is read from 36.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKRWWartosc gzb(JpkMagRwConverter* converter, SJpkDowodMagazynowy* source) {
-        Sage.PL.JPK.Model.Schema.JPKRWWartosc result;
-        System.DateTime issueDate;
-        result = new Sage.PL.JPK.Model.Schema.JPKRWWartosc();
+        Sage.PL.JPK.Model.Schema.JPKRWWartosc result = new Sage.PL.JPK.Model.Schema.JPKRWWartosc();
         result.NumerRW = new string(kks((ATL.fq*)((nint)source + 4)));
-        System.DateTime documentDate;
-        decimal amount;
-        documentDate = gkt(*(FF_DATE*)((nint)source + 8));
-        result.DataRW = documentDate;
-        amount = new decimal(ROUND(*(double*)((nint)source + 12), 2));
-        result.WartoscRW = amount;
-        issueDate = gkt(*(FF_DATE*)((nint)source + 20));
-        result.DataWydaniaRW = issueDate;
+        result.DataRW = gkt(*(FF_DATE*)((nint)source + 8));
+        result.WartoscRW = new decimal(ROUND(*(double*)((nint)source + 12), 2));
+        result.DataWydaniaRW = gkt(*(FF_DATE*)((nint)source + 20));
         result.SkadRW = new string(kks((ATL.fq*)((nint)source + 36)));
         return result;
     }
@@ -288,21 +248,14 @@ internal partial class Module1
     /// 2.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKRWWiersz gzc(JpkMagRwWierszConverter* converter, SJpkDowodMagazynowyWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKRWWiersz result;
-        decimal lineValue;
-        decimal unitPrice;
-        result = new Sage.PL.JPK.Model.Schema.JPKRWWiersz();
+        Sage.PL.JPK.Model.Schema.JPKRWWiersz result = new Sage.PL.JPK.Model.Schema.JPKRWWiersz();
         result.Numer2RW = new string(kks((ATL.fq*)((nint)source + 4)));
         result.KodTowaruRW = new string(kks((ATL.fq*)((nint)source + 8)));
         result.NazwaTowaruRW = new string(kks((ATL.fq*)((nint)source + 12)));
-        decimal quantity;
-        quantity = new decimal(ROUND(*(double*)((nint)source + 16), 6));
-        result.IloscWydanaRW = quantity;
+        result.IloscWydanaRW = new decimal(ROUND(*(double*)((nint)source + 16), 6));
         result.JednostkaMiaryRW = new string(kks((ATL.fq*)((nint)source + 24)));
-        unitPrice = new decimal(ROUND(*(double*)((nint)source + 28), 2));
-        result.CenaJednRW = unitPrice;
-        lineValue = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.WartoscPozycjiRW = lineValue;
+        result.CenaJednRW = new decimal(ROUND(*(double*)((nint)source + 28), 2));
+        result.WartoscPozycjiRW = new decimal(ROUND(*(double*)((nint)source + 36), 2));
         return result;
     }
 
@@ -311,18 +264,11 @@ internal partial class Module1
     /// at 36.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKMMWartosc gzd(JpkMagMmConverter* converter, SJpkDowodMagazynowy* source) {
-        Sage.PL.JPK.Model.Schema.JPKMMWartosc result;
-        System.DateTime issueDate;
-        result = new Sage.PL.JPK.Model.Schema.JPKMMWartosc();
+        Sage.PL.JPK.Model.Schema.JPKMMWartosc result = new Sage.PL.JPK.Model.Schema.JPKMMWartosc();
         result.NumerMM = new string(kks((ATL.fq*)((nint)source + 4)));
-        System.DateTime documentDate;
-        decimal amount;
-        documentDate = gkt(*(FF_DATE*)((nint)source + 8));
-        result.DataMM = documentDate;
-        amount = new decimal(ROUND(*(double*)((nint)source + 12), 2));
-        result.WartoscMM = amount;
-        issueDate = gkt(*(FF_DATE*)((nint)source + 20));
-        result.DataWydaniaMM = issueDate;
+        result.DataMM = gkt(*(FF_DATE*)((nint)source + 8));
+        result.WartoscMM = new decimal(ROUND(*(double*)((nint)source + 12), 2));
+        result.DataWydaniaMM = gkt(*(FF_DATE*)((nint)source + 20));
         result.SkadMM = new string(kks((ATL.fq*)((nint)source + 36)));
         result.DokadMM = new string(kks((ATL.fq*)((nint)source + 40)));
         return result;
@@ -332,21 +278,14 @@ internal partial class Module1
     /// Same line layout and rounding as the receipt line, written into the transfer-line fields.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKMMWiersz gze(JpkMagMmWierszConverter* converter, SJpkDowodMagazynowyWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKMMWiersz result;
-        decimal lineValue;
-        decimal unitPrice;
-        result = new Sage.PL.JPK.Model.Schema.JPKMMWiersz();
+        Sage.PL.JPK.Model.Schema.JPKMMWiersz result = new Sage.PL.JPK.Model.Schema.JPKMMWiersz();
         result.Numer2MM = new string(kks((ATL.fq*)((nint)source + 4)));
         result.KodTowaruMM = new string(kks((ATL.fq*)((nint)source + 8)));
         result.NazwaTowaruMM = new string(kks((ATL.fq*)((nint)source + 12)));
-        decimal quantity;
-        quantity = new decimal(ROUND(*(double*)((nint)source + 16), 6));
-        result.IloscWydanaMM = quantity;
+        result.IloscWydanaMM = new decimal(ROUND(*(double*)((nint)source + 16), 6));
         result.JednostkaMiaryMM = new string(kks((ATL.fq*)((nint)source + 24)));
-        unitPrice = new decimal(ROUND(*(double*)((nint)source + 28), 2));
-        result.CenaJednMM = unitPrice;
-        lineValue = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.WartoscPozycjiMM = lineValue;
+        result.CenaJednMM = new decimal(ROUND(*(double*)((nint)source + 28), 2));
+        result.WartoscPozycjiMM = new decimal(ROUND(*(double*)((nint)source + 36), 2));
         return result;
     }
 
@@ -355,13 +294,7 @@ internal partial class Module1
     /// eight doubles spaced 8 bytes apart, from 36 to 92.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKZOiS gzf(JpkKrZOiSConverter* converter, SJpkZOiS* source) {
-        Sage.PL.JPK.Model.Schema.JPKZOiS result;
-        decimal obrotyMaNarast;
-        decimal obrotyWinienNarast;
-        decimal obrotyMa;
-        decimal obrotyWinien;
-        decimal bilansOtwarciaMa;
-        result = new Sage.PL.JPK.Model.Schema.JPKZOiS();
+        Sage.PL.JPK.Model.Schema.JPKZOiS result = new Sage.PL.JPK.Model.Schema.JPKZOiS();
         result.KodKonta = new string(kks((ATL.fq*)source));
         result.OpisKonta = new string(kks((ATL.fq*)((nint)source + 4)));
         result.TypKonta = new string(kks((ATL.fq*)((nint)source + 8)));
@@ -371,27 +304,16 @@ internal partial class Module1
         result.OpisKategorii = new string(kks((ATL.fq*)((nint)source + 24)));
         result.KodPodkategorii = new string(kks((ATL.fq*)((nint)source + 28)));
         result.OpisPodkategorii = new string(kks((ATL.fq*)((nint)source + 32)));
-        decimal saldoMa;
-        decimal saldoWinien;
-        decimal bilansOtwarciaWinien;
         // Every amount is rounded to 2 places on its own. Totals built from these fields can
         // therefore differ by a cent from a total rounded from the raw doubles.
-        bilansOtwarciaWinien = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.BilansOtwarciaWinien = bilansOtwarciaWinien;
-        bilansOtwarciaMa = new decimal(ROUND(*(double*)((nint)source + 44), 2));
-        result.BilansOtwarciaMa = bilansOtwarciaMa;
-        obrotyWinien = new decimal(ROUND(*(double*)((nint)source + 52), 2));
-        result.ObrotyWinien = obrotyWinien;
-        obrotyMa = new decimal(ROUND(*(double*)((nint)source + 60), 2));
-        result.ObrotyMa = obrotyMa;
-        obrotyWinienNarast = new decimal(ROUND(*(double*)((nint)source + 68), 2));
-        result.ObrotyWinienNarast = obrotyWinienNarast;
-        obrotyMaNarast = new decimal(ROUND(*(double*)((nint)source + 76), 2));
-        result.ObrotyMaNarast = obrotyMaNarast;
-        saldoWinien = new decimal(ROUND(*(double*)((nint)source + 84), 2));
-        result.SaldoWinien = saldoWinien;
-        saldoMa = new decimal(ROUND(*(double*)((nint)source + 92), 2));
-        result.SaldoMa = saldoMa;
+        result.BilansOtwarciaWinien = new decimal(ROUND(*(double*)((nint)source + 36), 2));
+        result.BilansOtwarciaMa = new decimal(ROUND(*(double*)((nint)source + 44), 2));
+        result.ObrotyWinien = new decimal(ROUND(*(double*)((nint)source + 52), 2));
+        result.ObrotyMa = new decimal(ROUND(*(double*)((nint)source + 60), 2));
+        result.ObrotyWinienNarast = new decimal(ROUND(*(double*)((nint)source + 68), 2));
+        result.ObrotyMaNarast = new decimal(ROUND(*(double*)((nint)source + 76), 2));
+        result.SaldoWinien = new decimal(ROUND(*(double*)((nint)source + 84), 2));
+        result.SaldoMa = new decimal(ROUND(*(double*)((nint)source + 92), 2));
         return result;
     }
 
@@ -401,11 +323,7 @@ internal partial class Module1
     /// bytes.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKKontoZapis gzg(JpkKrKontoZapisConverter* converter, SJpkKontoZapis* source) {
-        Sage.PL.JPK.Model.Schema.JPKKontoZapis result;
-        decimal kwotaMaWaluta;
-        decimal kwotaMa;
-        decimal kwotaWinienWaluta;
-        result = new Sage.PL.JPK.Model.Schema.JPKKontoZapis();
+        Sage.PL.JPK.Model.Schema.JPKKontoZapis result = new Sage.PL.JPK.Model.Schema.JPKKontoZapis();
         result.NrZapisu = new string(kks((ATL.fq*)source));
         result.KodKontaWinien = new string(kks((ATL.fq*)((nint)source + 4)));
         result.KodWalutyWinien = new string(kks((ATL.fq*)((nint)source + 24)));
@@ -413,17 +331,12 @@ internal partial class Module1
         result.KodKontaMa = new string(kks((ATL.fq*)((nint)source + 32)));
         result.KodWalutyMa = new string(kks((ATL.fq*)((nint)source + 52)));
         result.OpisZapisuMa = new string(kks((ATL.fq*)((nint)source + 56)));
-        decimal kwotaWinien;
         // Amounts are assigned after all the text fields, but the offsets, not the order of
         // assignment, decide which value goes where.
-        kwotaWinien = new decimal(ROUND(*(double*)((nint)source + 8), 2));
-        result.KwotaWinien = kwotaWinien;
-        kwotaWinienWaluta = new decimal(ROUND(*(double*)((nint)source + 16), 2));
-        result.KwotaWinienWaluta = kwotaWinienWaluta;
-        kwotaMa = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.KwotaMa = kwotaMa;
-        kwotaMaWaluta = new decimal(ROUND(*(double*)((nint)source + 44), 2));
-        result.KwotaMaWaluta = kwotaMaWaluta;
+        result.KwotaWinien = new decimal(ROUND(*(double*)((nint)source + 8), 2));
+        result.KwotaWinienWaluta = new decimal(ROUND(*(double*)((nint)source + 16), 2));
+        result.KwotaMa = new decimal(ROUND(*(double*)((nint)source + 36), 2));
+        result.KwotaMaWaluta = new decimal(ROUND(*(double*)((nint)source + 44), 2));
         return result;
     }
 
@@ -432,26 +345,17 @@ internal partial class Module1
     /// date, in that order, and each is converted separately by gkt.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKDziennik gzh(JpkKrDziennikConverter* converter, SJpkDziennik* source) {
-        Sage.PL.JPK.Model.Schema.JPKDziennik result;
-        decimal amount;
-        result = new Sage.PL.JPK.Model.Schema.JPKDziennik();
+        Sage.PL.JPK.Model.Schema.JPKDziennik result = new Sage.PL.JPK.Model.Schema.JPKDziennik();
         result.NrZapisuDziennika = new string(kks((ATL.fq*)source));
         result.OpisDziennika = new string(kks((ATL.fq*)((nint)source + 4)));
         result.NrDowoduKsiegowego = new string(kks((ATL.fq*)((nint)source + 8)));
         result.RodzajDowodu = new string(kks((ATL.fq*)((nint)source + 12)));
-        System.DateTime postingDate;
-        System.DateTime documentDate;
-        System.DateTime operationDate;
-        operationDate = gkt(*(FF_DATE*)((nint)source + 16));
-        result.DataOperacji = operationDate;
-        documentDate = gkt(*(FF_DATE*)((nint)source + 20));
-        result.DataDowodu = documentDate;
-        postingDate = gkt(*(FF_DATE*)((nint)source + 24));
-        result.DataKsiegowania = postingDate;
+        result.DataOperacji = gkt(*(FF_DATE*)((nint)source + 16));
+        result.DataDowodu = gkt(*(FF_DATE*)((nint)source + 20));
+        result.DataKsiegowania = gkt(*(FF_DATE*)((nint)source + 24));
         result.KodOperatora = new string(kks((ATL.fq*)((nint)source + 28)));
         result.OpisOperacji = new string(kks((ATL.fq*)((nint)source + 32)));
-        amount = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.DziennikKwotaOperacji = amount;
+        result.DziennikKwotaOperacji = new decimal(ROUND(*(double*)((nint)source + 36), 2));
         return result;
     }
 
@@ -461,117 +365,51 @@ internal partial class Module1
     /// rounded to 2 places.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKSprzedazWiersz gzi(JpkVatSprzedazConverter* converter, SJpkVatSprzedazWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKSprzedazWiersz result;
-        SJpkVatSprzedazWiersz* buyerName;
-        decimal vatPaliwaSilnikoweWnt;
-        decimal vatSrodkiTransportuWnt;
-        decimal vatZwrotZakupKas;
-        decimal vatSpisZNatury;
-        decimal vatZakupOo;
-        decimal nettoZakupOo;
-        decimal vatDostawaImport;
-        decimal nettoDostawaImport;
-        decimal nettoSprzedazOo;
-        decimal vatImportUslugUe;
-        decimal nettoImportUslugUe;
-        decimal vatImportUslugNieUe;
-        decimal nettoImportUslugNieUe;
-        decimal vatUproszczona;
-        decimal nettoUproszczona;
-        decimal vatWnt;
-        decimal nettoWnt;
-        decimal nettoEksport;
-        decimal nettoWdt;
-        decimal vatPodstawowa;
-        decimal nettoPodstawowa;
-        decimal vatObnizona1;
-        decimal nettoObnizona1;
-        decimal vatObnizona2;
-        decimal nettoObnizona2;
-        decimal nettoZwrotPodrozy;
-        decimal nettoZero;
-        decimal nettoPozaUslugiUe;
-        decimal nettoPoza;
-        decimal nettoZwolniona;
-        result = new Sage.PL.JPK.Model.Schema.JPKSprzedazWiersz();
-        System.DateTime issueDate;
-        System.DateTime saleDate;
+        Sage.PL.JPK.Model.Schema.JPKSprzedazWiersz result = new Sage.PL.JPK.Model.Schema.JPKSprzedazWiersz();
         // The sale date sits at the very start of the record, so the pointer is read directly
         // without an offset.
-        saleDate = gkt(*(FF_DATE*)source);
-        result.DataSprzedazy = saleDate;
-        issueDate = gkt(*(FF_DATE*)((nint)source + 4));
-        result.DataWystawienia = issueDate;
+        result.DataSprzedazy = gkt(*(FF_DATE*)source);
+        result.DataWystawienia = gkt(*(FF_DATE*)((nint)source + 4));
         result.NrDokumentu = new string(kks((ATL.fq*)((nint)source + 8)));
-        buyerName = (SJpkVatSprzedazWiersz*)((nint)source + 16);
-        result.NazwaNabywcy = new string(kks((ATL.fq*)buyerName));
+        ATL.fq* buyerName = (ATL.fq*)((nint)source + 16);
+        result.NazwaNabywcy = new string(kks(buyerName));
         // The contractor number at offset 12 lies before the buyer name at 16 in the record,
         // although it is assigned after it here.
         result.NrKontrahenta = new string(kks((ATL.fq*)((nint)source + 12)));
-        result.NazwaNabywcy = new string(kks((ATL.fq*)buyerName));
+        result.NazwaNabywcy = new string(kks(buyerName));
         result.AdresNabywcy = new string(kks((ATL.fq*)((nint)source + 20)));
         // The offset list must stay in step with the native struct. Moving one double shifts every
         // later field by 8 bytes.
-        nettoZwolniona = new decimal(ROUND(*(double*)((nint)source + 24), 2));
-        result.NettoZwolniona = nettoZwolniona;
-        nettoPoza = new decimal(ROUND(*(double*)((nint)source + 32), 2));
-        result.NettoPoza = nettoPoza;
-        nettoPozaUslugiUe = new decimal(ROUND(*(double*)((nint)source + 40), 2));
-        result.NettoPozaUslugiUe = nettoPozaUslugiUe;
-        nettoZero = new decimal(ROUND(*(double*)((nint)source + 48), 2));
-        result.NettoZero = nettoZero;
-        nettoZwrotPodrozy = new decimal(ROUND(*(double*)((nint)source + 56), 2));
-        result.NettoZwrotPodrozy = nettoZwrotPodrozy;
-        nettoObnizona2 = new decimal(ROUND(*(double*)((nint)source + 64), 2));
-        result.NettoObnizona2 = nettoObnizona2;
-        vatObnizona2 = new decimal(ROUND(*(double*)((nint)source + 72), 2));
-        result.VatObnizona2 = vatObnizona2;
-        nettoObnizona1 = new decimal(ROUND(*(double*)((nint)source + 80), 2));
-        result.NettoObnizona1 = nettoObnizona1;
-        vatObnizona1 = new decimal(ROUND(*(double*)((nint)source + 88), 2));
-        result.VatObnizona1 = vatObnizona1;
-        nettoPodstawowa = new decimal(ROUND(*(double*)((nint)source + 96), 2));
-        result.NettoPodstawowa = nettoPodstawowa;
-        vatPodstawowa = new decimal(ROUND(*(double*)((nint)source + 104), 2));
-        result.VatPodstawowa = vatPodstawowa;
-        nettoWdt = new decimal(ROUND(*(double*)((nint)source + 112), 2));
-        result.NettoWdt = nettoWdt;
-        nettoEksport = new decimal(ROUND(*(double*)((nint)source + 120), 2));
-        result.NettoEksport = nettoEksport;
-        nettoWnt = new decimal(ROUND(*(double*)((nint)source + 128), 2));
-        result.NettoWnt = nettoWnt;
-        vatWnt = new decimal(ROUND(*(double*)((nint)source + 136), 2));
-        result.VatWnt = vatWnt;
-        nettoUproszczona = new decimal(ROUND(*(double*)((nint)source + 144), 2));
-        result.NettoUproszczona = nettoUproszczona;
-        vatUproszczona = new decimal(ROUND(*(double*)((nint)source + 152), 2));
-        result.VatUproszczona = vatUproszczona;
-        nettoImportUslugNieUe = new decimal(ROUND(*(double*)((nint)source + 160), 2));
-        result.NettoImportUslugNieUe = nettoImportUslugNieUe;
-        vatImportUslugNieUe = new decimal(ROUND(*(double*)((nint)source + 168), 2));
-        result.VatImportUslugNieUe = vatImportUslugNieUe;
-        nettoImportUslugUe = new decimal(ROUND(*(double*)((nint)source + 176), 2));
-        result.NettoImportUslugUe = nettoImportUslugUe;
-        vatImportUslugUe = new decimal(ROUND(*(double*)((nint)source + 184), 2));
-        result.VatImportUslugUe = vatImportUslugUe;
-        nettoSprzedazOo = new decimal(ROUND(*(double*)((nint)source + 192), 2));
-        result.NettoSprzedazOo = nettoSprzedazOo;
-        nettoDostawaImport = new decimal(ROUND(*(double*)((nint)source + 200), 2));
-        result.NettoDostawaImport = nettoDostawaImport;
-        vatDostawaImport = new decimal(ROUND(*(double*)((nint)source + 208), 2));
-        result.VatDostawaImport = vatDostawaImport;
-        nettoZakupOo = new decimal(ROUND(*(double*)((nint)source + 216), 2));
-        result.NettoZakupOo = nettoZakupOo;
-        vatZakupOo = new decimal(ROUND(*(double*)((nint)source + 224), 2));
-        result.VatZakupOo = vatZakupOo;
-        vatSpisZNatury = new decimal(ROUND(*(double*)((nint)source + 232), 2));
-        result.VatSpisZNatury = vatSpisZNatury;
-        vatZwrotZakupKas = new decimal(ROUND(*(double*)((nint)source + 240), 2));
-        result.VatZwrotZakupKas = vatZwrotZakupKas;
-        vatSrodkiTransportuWnt = new decimal(ROUND(*(double*)((nint)source + 248), 2));
-        result.VatSrodkiTransportuWnt = vatSrodkiTransportuWnt;
-        vatPaliwaSilnikoweWnt = new decimal(ROUND(*(double*)((nint)source + 256), 2));
-        result.VatPaliwaSilnikoweWnt = vatPaliwaSilnikoweWnt;
+        result.NettoZwolniona = new decimal(ROUND(*(double*)((nint)source + 24), 2));
+        result.NettoPoza = new decimal(ROUND(*(double*)((nint)source + 32), 2));
+        result.NettoPozaUslugiUe = new decimal(ROUND(*(double*)((nint)source + 40), 2));
+        result.NettoZero = new decimal(ROUND(*(double*)((nint)source + 48), 2));
+        result.NettoZwrotPodrozy = new decimal(ROUND(*(double*)((nint)source + 56), 2));
+        result.NettoObnizona2 = new decimal(ROUND(*(double*)((nint)source + 64), 2));
+        result.VatObnizona2 = new decimal(ROUND(*(double*)((nint)source + 72), 2));
+        result.NettoObnizona1 = new decimal(ROUND(*(double*)((nint)source + 80), 2));
+        result.VatObnizona1 = new decimal(ROUND(*(double*)((nint)source + 88), 2));
+        result.NettoPodstawowa = new decimal(ROUND(*(double*)((nint)source + 96), 2));
+        result.VatPodstawowa = new decimal(ROUND(*(double*)((nint)source + 104), 2));
+        result.NettoWdt = new decimal(ROUND(*(double*)((nint)source + 112), 2));
+        result.NettoEksport = new decimal(ROUND(*(double*)((nint)source + 120), 2));
+        result.NettoWnt = new decimal(ROUND(*(double*)((nint)source + 128), 2));
+        result.VatWnt = new decimal(ROUND(*(double*)((nint)source + 136), 2));
+        result.NettoUproszczona = new decimal(ROUND(*(double*)((nint)source + 144), 2));
+        result.VatUproszczona = new decimal(ROUND(*(double*)((nint)source + 152), 2));
+        result.NettoImportUslugNieUe = new decimal(ROUND(*(double*)((nint)source + 160), 2));
+        result.VatImportUslugNieUe = new decimal(ROUND(*(double*)((nint)source + 168), 2));
+        result.NettoImportUslugUe = new decimal(ROUND(*(double*)((nint)source + 176), 2));
+        result.VatImportUslugUe = new decimal(ROUND(*(double*)((nint)source + 184), 2));
+        result.NettoSprzedazOo = new decimal(ROUND(*(double*)((nint)source + 192), 2));
+        result.NettoDostawaImport = new decimal(ROUND(*(double*)((nint)source + 200), 2));
+        result.VatDostawaImport = new decimal(ROUND(*(double*)((nint)source + 208), 2));
+        result.NettoZakupOo = new decimal(ROUND(*(double*)((nint)source + 216), 2));
+        result.VatZakupOo = new decimal(ROUND(*(double*)((nint)source + 224), 2));
+        result.VatSpisZNatury = new decimal(ROUND(*(double*)((nint)source + 232), 2));
+        result.VatZwrotZakupKas = new decimal(ROUND(*(double*)((nint)source + 240), 2));
+        result.VatSrodkiTransportuWnt = new decimal(ROUND(*(double*)((nint)source + 248), 2));
+        result.VatPaliwaSilnikoweWnt = new decimal(ROUND(*(double*)((nint)source + 256), 2));
         return result;
     }
 
@@ -581,42 +419,21 @@ internal partial class Module1
     /// rounded doubles follow from offset 24.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKZakupWiersz gzj(JpkVatZakupConverter* converter, SJpkVatZakupWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKZakupWiersz result;
-        decimal korektaUlgaZleDlugi;
-        decimal ulgaZleDlugi;
-        decimal korektaTowaryUslugi;
-        decimal korektaSrodkiTrwale;
-        decimal vatTowaryUslugi;
-        decimal nettoTowaryUslugi;
-        decimal vatSrodkiTrwale;
-        decimal nettoSrodkiTrwale;
-        result = new Sage.PL.JPK.Model.Schema.JPKZakupWiersz();
-        System.DateTime receiptDate;
-        System.DateTime purchaseDate;
-        purchaseDate = gkt(*(FF_DATE*)((nint)source + 16));
-        result.DataZakupu = purchaseDate;
-        receiptDate = gkt(*(FF_DATE*)((nint)source + 20));
-        result.DataWplywuFaktury = receiptDate;
+        Sage.PL.JPK.Model.Schema.JPKZakupWiersz result = new Sage.PL.JPK.Model.Schema.JPKZakupWiersz();
+        result.DataZakupu = gkt(*(FF_DATE*)((nint)source + 16));
+        result.DataWplywuFaktury = gkt(*(FF_DATE*)((nint)source + 20));
         result.NrFaktury = new string(kks((ATL.fq*)((nint)source + 12)));
         result.NrIdWystawcy = new string(kks((ATL.fq*)((nint)source + 8)));
         result.NazwaWystawcy = new string(kks((ATL.fq*)source));
         result.AdresWystawcy = new string(kks((ATL.fq*)((nint)source + 4)));
-        nettoSrodkiTrwale = new decimal(ROUND(*(double*)((nint)source + 24), 2));
-        result.NettoSrodkiTrwale = nettoSrodkiTrwale;
-        vatSrodkiTrwale = new decimal(ROUND(*(double*)((nint)source + 32), 2));
-        result.VatSrodkiTrwale = vatSrodkiTrwale;
-        nettoTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 40), 2));
-        result.NettoTowaryUslugi = nettoTowaryUslugi;
-        vatTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 48), 2));
-        result.VatTowaryUslugi = vatTowaryUslugi;
-        korektaSrodkiTrwale = new decimal(ROUND(*(double*)((nint)source + 56), 2));
-        result.KorektaSrodkiTrwale = korektaSrodkiTrwale;
-        korektaTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 64), 2));
-        result.KorektaTowaryUslugi = korektaTowaryUslugi;
-        ulgaZleDlugi = new decimal(ROUND(*(double*)((nint)source + 72), 2));
-        result.UlgaZleDlugi = ulgaZleDlugi;
-        korektaUlgaZleDlugi = new decimal(ROUND(*(double*)((nint)source + 80), 2));
-        result.KorektaUlgaZleDlugi = korektaUlgaZleDlugi;
+        result.NettoSrodkiTrwale = new decimal(ROUND(*(double*)((nint)source + 24), 2));
+        result.VatSrodkiTrwale = new decimal(ROUND(*(double*)((nint)source + 32), 2));
+        result.NettoTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 40), 2));
+        result.VatTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 48), 2));
+        result.KorektaSrodkiTrwale = new decimal(ROUND(*(double*)((nint)source + 56), 2));
+        result.KorektaTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 64), 2));
+        result.UlgaZleDlugi = new decimal(ROUND(*(double*)((nint)source + 72), 2));
+        result.KorektaUlgaZleDlugi = new decimal(ROUND(*(double*)((nint)source + 80), 2));
         return result;
     }
 
@@ -625,16 +442,11 @@ internal partial class Module1
     /// rounded to 2 places.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKWyciagWiersz gzk(JpkWbConverter* converter, SJpkWyciagWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKWyciagWiersz result;
-        result = new Sage.PL.JPK.Model.Schema.JPKWyciagWiersz();
-        System.DateTime operationDate;
-        operationDate = gkt(*(FF_DATE*)source);
-        result.DataOperacji = operationDate;
+        Sage.PL.JPK.Model.Schema.JPKWyciagWiersz result = new Sage.PL.JPK.Model.Schema.JPKWyciagWiersz();
+        result.DataOperacji = gkt(*(FF_DATE*)source);
         result.NazwaPodmiotu = new string(kks((ATL.fq*)((nint)source + 4)));
         result.OpisOperacji = new string(kks((ATL.fq*)((nint)source + 8)));
-        decimal amount;
-        amount = new decimal(ROUND(*(double*)((nint)source + 12), 2));
-        result.KwotaOperacji = amount;
+        result.KwotaOperacji = new decimal(ROUND(*(double*)((nint)source + 12), 2));
         return result;
     }
 
@@ -643,11 +455,8 @@ internal partial class Module1
     /// defaults.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKSalda gzl(JpkWbSaldoConverter* converter, SJpkSaldo* source) {
-        Sage.PL.JPK.Model.Schema.JPKSalda result;
-        result = new Sage.PL.JPK.Model.Schema.JPKSalda();
-        decimal openingBalance;
-        openingBalance = new decimal(ROUND(*(double*)source, 2));
-        result.SaldoPoczatkowe = openingBalance;
+        Sage.PL.JPK.Model.Schema.JPKSalda result = new Sage.PL.JPK.Model.Schema.JPKSalda();
+        result.SaldoPoczatkowe = new decimal(ROUND(*(double*)source, 2));
         return result;
     }
 
@@ -656,20 +465,11 @@ internal partial class Module1
     /// places.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKPKPIRInfo gzm(JpkKpirInfoConverter* converter, SJpkKpirInfo* source) {
-        Sage.PL.JPK.Model.Schema.JPKPKPIRInfo result;
-        decimal income;
-        decimal costs;
-        decimal inventoryAtEnd;
-        result = new Sage.PL.JPK.Model.Schema.JPKPKPIRInfo();
-        decimal inventoryAtStart;
-        inventoryAtStart = new decimal(ROUND(*(double*)source, 2));
-        result.SpisZNaturyPoczatekRoku = inventoryAtStart;
-        inventoryAtEnd = new decimal(ROUND(*(double*)((nint)source + 8), 2));
-        result.SpisZNaturyKoniecRoku = inventoryAtEnd;
-        costs = new decimal(ROUND(*(double*)((nint)source + 16), 2));
-        result.KosztyUzyskania = costs;
-        income = new decimal(ROUND(*(double*)((nint)source + 24), 2));
-        result.OsiagnietyDochod = income;
+        Sage.PL.JPK.Model.Schema.JPKPKPIRInfo result = new Sage.PL.JPK.Model.Schema.JPKPKPIRInfo();
+        result.SpisZNaturyPoczatekRoku = new decimal(ROUND(*(double*)source, 2));
+        result.SpisZNaturyKoniecRoku = new decimal(ROUND(*(double*)((nint)source + 8), 2));
+        result.KosztyUzyskania = new decimal(ROUND(*(double*)((nint)source + 16), 2));
+        result.OsiagnietyDochod = new decimal(ROUND(*(double*)((nint)source + 24), 2));
         return result;
     }
 
@@ -678,14 +478,9 @@ internal partial class Module1
     /// 4.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKPKPIRSpis gzn(JpkKpirSpisConverter* converter, SJpkKpirSpis* source) {
-        Sage.PL.JPK.Model.Schema.JPKPKPIRSpis result;
-        result = new Sage.PL.JPK.Model.Schema.JPKPKPIRSpis();
-        System.DateTime inventoryDate;
-        inventoryDate = gkt(*(FF_DATE*)source);
-        result.DataSpisu = inventoryDate;
-        decimal inventoryValue;
-        inventoryValue = new decimal(ROUND(*(double*)((nint)source + 4), 2));
-        result.WartoscSpisu = inventoryValue;
+        Sage.PL.JPK.Model.Schema.JPKPKPIRSpis result = new Sage.PL.JPK.Model.Schema.JPKPKPIRSpis();
+        result.DataSpisu = gkt(*(FF_DATE*)source);
+        result.WartoscSpisu = new decimal(ROUND(*(double*)((nint)source + 4), 2));
         return result;
     }
 
@@ -694,45 +489,26 @@ internal partial class Module1
     /// and two more text handles at 84 and 88.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKPKPIRWiersz gzo(JpkKpirConverter* converter, SJpkKpirWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKPKPIRWiersz result;
-        decimal wartoscKosztu;
-        decimal wydatkiPoleWolne;
-        decimal wydatkiPozostale;
-        decimal wydatkiWynagrodzenia;
-        decimal kosztyUboczneZakupu;
-        decimal zakupTowaryHandlowe;
-        result = new Sage.PL.JPK.Model.Schema.JPKPKPIRWiersz();
-        System.DateTime eventDate;
-        eventDate = gkt(*(FF_DATE*)source);
-        result.DataZdarzenia = eventDate;
+        Sage.PL.JPK.Model.Schema.JPKPKPIRWiersz result = new Sage.PL.JPK.Model.Schema.JPKPKPIRWiersz();
+        result.DataZdarzenia = gkt(*(FF_DATE*)source);
         result.NrDowodu = new string(kks((ATL.fq*)((nint)source + 4)));
         result.KontrahentFirma = new string(kks((ATL.fq*)((nint)source + 8)));
         result.KontrahentAdres = new string(kks((ATL.fq*)((nint)source + 12)));
         result.OpisZdarzenia = new string(kks((ATL.fq*)((nint)source + 16)));
-        decimal przychodTowaryUslugi;
-        przychodTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 20), 2));
-        result.PrzychodTowaryUslugi = przychodTowaryUslugi;
-        decimal przychodPozostale;
-        przychodPozostale = new decimal(ROUND(*(double*)((nint)source + 28), 2));
-        result.PrzychodPozostale = przychodPozostale;
+        result.PrzychodTowaryUslugi = new decimal(ROUND(*(double*)((nint)source + 20), 2));
+        result.PrzychodPozostale = new decimal(ROUND(*(double*)((nint)source + 28), 2));
         // The total is added from the already rounded parts, so it always equals their exact sum.
         // For example, 10.10 and 2.25 give 12.35, with no further rounding applied.
         result.PrzychodRazem = result.PrzychodTowaryUslugi + result.PrzychodPozostale;
-        zakupTowaryHandlowe = new decimal(ROUND(*(double*)((nint)source + 36), 2));
-        result.ZakupTowaryHandlowe = zakupTowaryHandlowe;
-        kosztyUboczneZakupu = new decimal(ROUND(*(double*)((nint)source + 44), 2));
-        result.KosztyUboczneZakupu = kosztyUboczneZakupu;
-        wydatkiWynagrodzenia = new decimal(ROUND(*(double*)((nint)source + 52), 2));
-        result.WydatkiWynagrodzenia = wydatkiWynagrodzenia;
-        wydatkiPozostale = new decimal(ROUND(*(double*)((nint)source + 60), 2));
-        result.WydatkiPozostale = wydatkiPozostale;
+        result.ZakupTowaryHandlowe = new decimal(ROUND(*(double*)((nint)source + 36), 2));
+        result.KosztyUboczneZakupu = new decimal(ROUND(*(double*)((nint)source + 44), 2));
+        result.WydatkiWynagrodzenia = new decimal(ROUND(*(double*)((nint)source + 52), 2));
+        result.WydatkiPozostale = new decimal(ROUND(*(double*)((nint)source + 60), 2));
         // The total uses only the wages and other expenses. Goods purchases, incidental costs and
         // the free column are not included in it.
         result.WydatkiRazem = result.WydatkiWynagrodzenia + result.WydatkiPozostale;
-        wydatkiPoleWolne = new decimal(ROUND(*(double*)((nint)source + 68), 2));
-        result.WydatkiPoleWolne = wydatkiPoleWolne;
-        wartoscKosztu = new decimal(ROUND(*(double*)((nint)source + 76), 2));
-        result.WartoscKosztu = wartoscKosztu;
+        result.WydatkiPoleWolne = new decimal(ROUND(*(double*)((nint)source + 68), 2));
+        result.WartoscKosztu = new decimal(ROUND(*(double*)((nint)source + 76), 2));
         result.OpisKosztu = new string(kks((ATL.fq*)((nint)source + 84)));
         result.Uwagi = new string(kks((ATL.fq*)((nint)source + 88)));
         return result;
@@ -743,36 +519,17 @@ internal partial class Module1
     /// and six rate amounts at 8-byte spacing from offset 16.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Schema.JPKEWPWiersz gzp(JpkEwpConverter* converter, SJpkEwpWiersz* source) {
-        Sage.PL.JPK.Model.Schema.JPKEWPWiersz result;
-        result = new Sage.PL.JPK.Model.Schema.JPKEWPWiersz();
-        System.DateTime entryDate;
-        entryDate = gkt(*(FF_DATE*)source);
-        result.DataWpisu = entryDate;
-        System.DateTime revenueDate;
-        revenueDate = gkt(*(FF_DATE*)((nint)source + 4));
-        result.DataPrzychodu = revenueDate;
-        System.DateTime revenueReceiptDate;
-        revenueReceiptDate = gkt(*(FF_DATE*)((nint)source + 8));
-        result.DataOtrzymaniaPrzychodu = revenueReceiptDate;
+        Sage.PL.JPK.Model.Schema.JPKEWPWiersz result = new Sage.PL.JPK.Model.Schema.JPKEWPWiersz();
+        result.DataWpisu = gkt(*(FF_DATE*)source);
+        result.DataPrzychodu = gkt(*(FF_DATE*)((nint)source + 4));
+        result.DataOtrzymaniaPrzychodu = gkt(*(FF_DATE*)((nint)source + 8));
         result.NrDowodu = new string(kks((ATL.fq*)((nint)source + 12)));
-        decimal kwotaStawki20;
-        kwotaStawki20 = new decimal(ROUND(*(double*)((nint)source + 16), 2));
-        result.KwotaStawki20 = kwotaStawki20;
-        decimal kwotaStawki17;
-        kwotaStawki17 = new decimal(ROUND(*(double*)((nint)source + 24), 2));
-        result.KwotaStawki17 = kwotaStawki17;
-        decimal kwotaStawki10;
-        kwotaStawki10 = new decimal(ROUND(*(double*)((nint)source + 32), 2));
-        result.KwotaStawki10 = kwotaStawki10;
-        decimal kwotaStawki8;
-        kwotaStawki8 = new decimal(ROUND(*(double*)((nint)source + 40), 2));
-        result.KwotaStawki8 = kwotaStawki8;
-        decimal kwotaStawki5;
-        kwotaStawki5 = new decimal(ROUND(*(double*)((nint)source + 48), 2));
-        result.KwotaStawki5 = kwotaStawki5;
-        decimal kwotaStawki3;
-        kwotaStawki3 = new decimal(ROUND(*(double*)((nint)source + 56), 2));
-        result.KwotaStawki3 = kwotaStawki3;
+        result.KwotaStawki20 = new decimal(ROUND(*(double*)((nint)source + 16), 2));
+        result.KwotaStawki17 = new decimal(ROUND(*(double*)((nint)source + 24), 2));
+        result.KwotaStawki10 = new decimal(ROUND(*(double*)((nint)source + 32), 2));
+        result.KwotaStawki8 = new decimal(ROUND(*(double*)((nint)source + 40), 2));
+        result.KwotaStawki5 = new decimal(ROUND(*(double*)((nint)source + 48), 2));
+        result.KwotaStawki3 = new decimal(ROUND(*(double*)((nint)source + 56), 2));
         // The total is the exact sum of the six rounded amounts. For example, 100.00 + 50.50 + 0 +
         // 0 + 0 + 25.25 gives 175.75.
         result.OgolemPrzychody = result.KwotaStawki20 + result.KwotaStawki17 + result.KwotaStawki10 + result.KwotaStawki8 + result.KwotaStawki5 + result.KwotaStawki3;
@@ -784,20 +541,14 @@ internal partial class Module1
     /// conversion.
     /// </summary>
     internal static unsafe Sage.PL.JPK.Model.Domain.JpkReportRecord gzq(JpkRecordConverter* converter, SJpkRaport* source) {
-        Sage.PL.JPK.Model.Domain.JpkReportRecord result;
-        result = new Sage.PL.JPK.Model.Domain.JpkReportRecord();
+        Sage.PL.JPK.Model.Domain.JpkReportRecord result = new Sage.PL.JPK.Model.Domain.JpkReportRecord();
         result.Id = *(int*)source;
         result.FileName = new string(kks((ATL.fq*)((nint)source + 4)));
         result.FilePath = new string(kks((ATL.fq*)((nint)source + 8)));
         result.FormCode = new string(kks((ATL.fq*)((nint)source + 12)));
         result.Module = new string(kks((ATL.fq*)((nint)source + 16)));
-        System.DateTime createdDate;
-        System.DateTime toDate;
-        System.DateTime fromDate;
-        fromDate = gkt(*(FF_DATE*)((nint)source + 20));
-        result.FromDate = fromDate;
-        toDate = gkt(*(FF_DATE*)((nint)source + 24));
-        result.ToDate = toDate;
+        result.FromDate = gkt(*(FF_DATE*)((nint)source + 20));
+        result.ToDate = gkt(*(FF_DATE*)((nint)source + 24));
         // The 2-byte field is read as unsigned, then sign-extended through short. A stored 0xFFFF
         // therefore becomes -1 before it is cast to the enum, not 65535.
         result.SubmittingPurpose = (Sage.PL.JPK.Model.Domain.JpkSubmittingPurpose)((int)((short)(*(ushort*)((nint)source + 28))));
@@ -805,8 +556,7 @@ internal partial class Module1
         // 38, which are not 4-byte aligned.
         result.TaxPayerName = new string(kks((ATL.fq*)((nint)source + 30)));
         result.TaxPayerNip = new string(kks((ATL.fq*)((nint)source + 34)));
-        createdDate = gkt(*(FF_DATE*)((nint)source + 38));
-        result.CreatedDate = createdDate;
+        result.CreatedDate = gkt(*(FF_DATE*)((nint)source + 38));
         return result;
     }
 }

@@ -321,7 +321,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Calls fol with 0, then zeroes the field at offset 160.
+    /// Calls CCObjIdle_CCObjIdle with 0, then zeroes the field at offset 160.
     /// </summary>
     internal static void ResetTaxReportFileList(CTaxReportFileList* d, uint A_0)
     {
