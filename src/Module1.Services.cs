@@ -46,18 +46,18 @@ internal unsafe partial class Module1
     /// <summary>
     /// kpu is applied to the slot, treated as a CSingleLock.
     /// </summary>
-    internal static void DestroySingleLock(bfz* d)
+    internal static void DestroySingleLock(bfz* self)
     {
-        kpu((CSingleLock*)d);
+        kpu((CSingleLock*)self);
     }
 
     /// <summary>
-    /// Zeroes the first two 32-bit fields; A_0 is unused.
+    /// Zeroes the first two 32-bit fields; flags is unused.
     /// </summary>
-    internal static void ResetSingleLock(bfz* d, uint A_0)
+    internal static void ResetSingleLock(bfz* self, uint flags)
     {
-        *(int*)d = 0;
-        *(int*)((nint)d + 4) = 0;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
     }
 
     /// <summary>
@@ -66,37 +66,37 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CBtbaseRepository* CreatePwfFileBtbaseRepository(CXBtbase* pBtbase)
     {
-        PwfFileBtbaseRepository* d;
-        PwfFileBtbaseRepository* e;
+        PwfFileBtbaseRepository* memory;
+        PwfFileBtbaseRepository* repository;
         try
         {
-            d = (PwfFileBtbaseRepository*)(@new(12u/*bytes*/));
-            bool s = false;
+            memory = (PwfFileBtbaseRepository*)(@new(12u/*bytes*/));
+            bool constructed = false;
             try
             {
-                if (d != null)
+                if (memory != null)
                 {
-                    *(int*)((nint)d + 4) = 0;
-                    e = jrr(d, pBtbase);
+                    *(int*)((nint)memory + 4) = 0;
+                    repository = jrr(memory, pBtbase);
                 }
                 else
                 {
-                    e = default;
+                    repository = default;
                 }
 
-                // s turns true only once jrr has returned. If jrr throws, the finally block frees
-                // the raw block, and the outer catch then turns the failure into a null result.
-                s = true;
+                // constructed turns true only once jrr has returned. If jrr throws, the finally block
+                // frees the raw block, and the outer catch then turns the failure into a null result.
+                constructed = true;
             }
             finally
             {
-                if (!s)
+                if (!constructed)
                 {
-                    delete((void*)d);
+                    delete((void*)memory);
                 }
             }
 
-            return (CBtbaseRepository*)e;
+            return (CBtbaseRepository*)repository;
         }
         catch (Exception)
         {
@@ -106,40 +106,40 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Only the field at offset 4 is zeroed; A_0 is unused.
+    /// Only the field at offset 4 is zeroed; flags is unused.
     /// </summary>
-    internal static void ResetPwfFileBtbaseRepository(PwfFileBtbaseRepository* d, uint A_0)
+    internal static void ResetPwfFileBtbaseRepository(PwfFileBtbaseRepository* self, uint flags)
     {
-        *(int*)((nint)d + 4) = 0;
+        *(int*)((nint)self + 4) = 0;
     }
 
-    internal static void ResetPwfBtbaseRepository(CPwfBtbaseRepository* d, uint A_0)
+    internal static void ResetPwfBtbaseRepository(CPwfBtbaseRepository* self, uint flags)
     {
-        *(int*)((nint)d + 4) = 0;
+        *(int*)((nint)self + 4) = 0;
     }
 
-    internal static void DestroyPwfBtbaseRepository(CPwfBtbaseRepository* d)
+    internal static void DestroyPwfBtbaseRepository(CPwfBtbaseRepository* self)
     {
-        kqf((CBtbaseRepository*)d);
+        kqf((CBtbaseRepository*)self);
     }
 
-    internal static global::Sage.PL.PWF.Defs.ISdFileRepository GetPwfFileSdFileRepository(PwfFileBtbaseRepository* d)
+    internal static global::Sage.PL.PWF.Defs.ISdFileRepository GetPwfFileSdFileRepository(PwfFileBtbaseRepository* self)
     {
         // The repository root sits at offset 8 of this object, the same block whose offset 4 is
         // zeroed when it is created.
-        return GetSdFileRepositoryRoot((bga*)((nint)d + 8));
+        return GetSdFileRepositoryRoot((bga*)((nint)self + 8));
     }
 
-    internal static void DestroyPwfAllQuery(QPwfAll* d)
+    internal static void DestroyPwfAllQuery(QPwfAll* self)
     {
         // The record list root lives at offset 4 here but at offset 12 in DestroyPwfByStateQuery,
         // because the two query layouts differ.
-        FreeSdFileRecordsRoot((bgb*)((nint)d + 4));
+        FreeSdFileRecordsRoot((bgb*)((nint)self + 4));
     }
 
-    internal static void DestroyPwfByStateQuery(QPwfByState* d)
+    internal static void DestroyPwfByStateQuery(QPwfByState* self)
     {
-        FreeSdFileRecordsRoot((bgb*)((nint)d + 12));
+        FreeSdFileRecordsRoot((bgb*)((nint)self + 12));
     }
 
     /// <summary>
@@ -150,97 +150,97 @@ internal unsafe partial class Module1
     /// </summary>
     [SecuritySafeCritical()]
     [DebuggerStepThrough()]
-    internal static bga* InitSdFileRepositoryRoot(bga* d)
+    internal static bga* InitSdFileRepositoryRoot(bga* self)
     {
         // The handle starts with a null target, so Get returns null until Set is called. Lazy
         // getters rely on that null to decide whether to create the object.
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static void FreeSdFileRepositoryRoot(bga* d)
+    internal static void FreeSdFileRepositoryRoot(bga* self)
     {
         // After Free has zeroed the slot, casting 0 back to a GCHandle throws, so Free must run
         // once per Init and every Get or Set must come before it.
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static bga* SetSdFileRepositoryRoot(bga* d, global::Sage.PL.PWF.Defs.ISdFileRepository t)
+    internal static bga* SetSdFileRepositoryRoot(bga* self, global::Sage.PL.PWF.Defs.ISdFileRepository t)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.PWF.Defs.ISdFileRepository GetSdFileRepositoryRoot(bga* d)
+    internal static global::Sage.PL.PWF.Defs.ISdFileRepository GetSdFileRepositoryRoot(bga* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.PWF.Defs.ISdFileRepository)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.PWF.Defs.ISdFileRepository)handle.Target;
     }
 
     [DebuggerStepThrough()]
     [SecuritySafeCritical()]
-    internal static bgb* InitSdFileRecordsRoot(bgb* d)
+    internal static bgb* InitSdFileRecordsRoot(bgb* self)
     {
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static void FreeSdFileRecordsRoot(bgb* d)
+    internal static void FreeSdFileRecordsRoot(bgb* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static bgb* SetSdFileRecordsRoot(bgb* d, global::System.Collections.Generic.IList<SdFileRecord> t)
+    internal static bgb* SetSdFileRecordsRoot(bgb* self, global::System.Collections.Generic.IList<SdFileRecord> t)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
     }
 
     [SecuritySafeCritical()]
-    internal static global::System.Collections.Generic.IList<SdFileRecord> GetSdFileRecordsRoot(bgb* d)
+    internal static global::System.Collections.Generic.IList<SdFileRecord> GetSdFileRecordsRoot(bgb* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::System.Collections.Generic.IList<SdFileRecord>)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::System.Collections.Generic.IList<SdFileRecord>)handle.Target;
     }
 
     [SecuritySafeCritical()]
-    internal static global::System.Collections.Generic.IList<SdFileRecord> ReadSdFileRecordsRoot(bgb* d)
+    internal static global::System.Collections.Generic.IList<SdFileRecord> ReadSdFileRecordsRoot(bgb* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::System.Collections.Generic.IList<SdFileRecord>)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::System.Collections.Generic.IList<SdFileRecord>)handle.Target;
     }
 
     /// <summary>
     /// kpt builds the lock over the object returned by jsp, with 1 passed as its last argument.
     /// </summary>
-    internal static bfz* InitSingleLock(bfz* d)
+    internal static bfz* InitSingleLock(bfz* self)
     {
-        kpt((CSingleLock*)d, (CSyncObject*)jsp(), 1 /*true*/);
-        return d;
+        kpt((CSingleLock*)self, (CSyncObject*)jsp(), 1 /*true*/);
+        return self;
     }
 
     internal static void RegisterStaticCleanup2()
@@ -262,34 +262,34 @@ internal unsafe partial class Module1
     /// The null service does nothing: every query returns 0 and the open, close and refresh calls
     /// are empty, so callers need no availability check.
     /// </summary>
-    internal static int NullServiceGetResult(TaxReportFileNullService* d)
+    internal static int NullServiceGetResult(TaxReportFileNullService* self)
     {
         return 0;
     }
 
-    internal static void NullServiceOpen(TaxReportFileNullService* d)
+    internal static void NullServiceOpen(TaxReportFileNullService* self)
     {
     }
 
-    internal static void NullServiceClose(TaxReportFileNullService* d)
+    internal static void NullServiceClose(TaxReportFileNullService* self)
     {
     }
 
-    internal static int NullServiceAttachView(TaxReportFileNullService* d, CViewControlObj* A_0)
+    internal static int NullServiceAttachView(TaxReportFileNullService* self, CViewControlObj* view)
     {
         return 0;
     }
 
-    internal static void NullServiceRefresh(TaxReportFileNullService* d)
+    internal static void NullServiceRefresh(TaxReportFileNullService* self)
     {
     }
 
     /// <summary>
     /// Only the first argument is passed to kku; the second is left untouched.
     /// </summary>
-    internal static int NullServiceProcessFile(TaxReportFileNullService* d, cf* A_0, cf* A_1)
+    internal static int NullServiceProcessFile(TaxReportFileNullService* self, cf* argument, cf* second)
     {
-        kku(A_0);
+        kku(argument);
         return 0;
     }
 
@@ -303,30 +303,30 @@ internal unsafe partial class Module1
     /// offset 4 is nonzero. The stored state is updated only when it acts, so repeated calls with
     /// the same value do nothing.
     /// </summary>
-    internal static void ShowWaitDialog(CWaitDialog2* d, int bShow)
+    internal static void ShowWaitDialog(CWaitDialog2* self, int bShow)
     {
-        if (*(int*)((nint)d + 8) != bShow && 0 != *(int*)((nint)d + 4))
+        if (*(int*)((nint)self + 8) != bShow && 0 != *(int*)((nint)self + 4))
         {
             if (0 != bShow)
             {
-                kva(kks((fq*)d));
+                kva(kks((fq*)self));
             }
             else
             {
                 kuz();
             }
 
-            *(int*)((nint)d + 8) = bShow;
+            *(int*)((nint)self + 8) = bShow;
         }
     }
 
     /// <summary>
     /// Calls CCObjIdle_CCObjIdle with 0, then zeroes the field at offset 160.
     /// </summary>
-    internal static void ResetTaxReportFileList(CTaxReportFileList* d, uint A_0)
+    internal static void ResetTaxReportFileList(CTaxReportFileList* self, uint flags)
     {
-        CCObjIdle_CCObjIdle((CCObjIdle*)d, 0u);
-        *(int*)((nint)d + 160) = 0;
+        CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
+        *(int*)((nint)self + 160) = 0;
     }
 
     internal static CRuntimeClass* GetTaxReportFileListRuntimeClass()
@@ -334,20 +334,20 @@ internal unsafe partial class Module1
         return ihb();
     }
 
-    internal static AFX_MSGMAP* GetTaxReportFileListMessageMap(CTaxReportFileList* d)
+    internal static AFX_MSGMAP* GetTaxReportFileListMessageMap(CTaxReportFileList* self)
     {
         return jxb();
     }
 
-    internal static void DestroyTaxReportFileList(CTaxReportFileList* d)
+    internal static void DestroyTaxReportFileList(CTaxReportFileList* self)
     {
-        ihl((CMxWinFormsObj*)d);
+        ihl((CMxWinFormsObj*)self);
     }
 
     /// <summary>
     /// Always reports the service as available.
     /// </summary>
-    internal static int TaxDeclarationServiceIsAvailable(TaxDeclarationService* d)
+    internal static int TaxDeclarationServiceIsAvailable(TaxDeclarationService* self)
     {
         return 1;
     }
@@ -355,7 +355,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Always reports the service as available.
     /// </summary>
-    internal static int JpkReportServiceIsAvailable(JpkReportService* d)
+    internal static int JpkReportServiceIsAvailable(JpkReportService* self)
     {
         return 1 /*true*/;
     }
@@ -364,325 +364,325 @@ internal unsafe partial class Module1
     /// Created lazily and cached in the root at offset 12. Later calls return the same instance
     /// until that root is freed.
     /// </summary>
-    internal static global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel GetSendJpkViewModel(JpkReportService* d)
+    internal static global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel GetSendJpkViewModel(JpkReportService* self)
     {
-        JpkReportService* e = (JpkReportService*)((nint)d + 12);
-        if (null != GetSendJpkViewModelRoot((bib*)e))
+        JpkReportService* viewModelRoot = (JpkReportService*)((nint)self + 12);
+        if (null != GetSendJpkViewModelRoot((bib*)viewModelRoot))
         {
-            return GetSendJpkViewModelRoot((bib*)e);
+            return GetSendJpkViewModelRoot((bib*)viewModelRoot);
         }
 
         // The settings service at offset 4 is shared. It goes to the send manager, to the view
         // model and, through GetJpkFileRepository, to the file repository, so all three see the
         // same settings. If that root was never set, null is passed to all of them.
-        JpkReportService* h = (JpkReportService*)((nint)d + 4);
+        JpkReportService* settingsRoot = (JpkReportService*)((nint)self + 4);
         // The repository is fetched (and created if needed) before the view model, because the
         // view model constructor takes it as an argument.
-        SetSendJpkViewModelRoot((bib*)e, new global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel(GetJpkFileRepository(d),
-            new global::Sage.PL.JPK.Model.Domain.SendManager(GetJpkSettingsServiceRoot((bia*)h)), GetJpkSettingsServiceRoot((bia*)h),
+        SetSendJpkViewModelRoot((bib*)viewModelRoot, new global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel(GetJpkFileRepository(self),
+            new global::Sage.PL.JPK.Model.Domain.SendManager(GetJpkSettingsServiceRoot((bia*)settingsRoot)), GetJpkSettingsServiceRoot((bia*)settingsRoot),
             new global::Sage.PL.JPK.Data.CanExecuteService(), new EdkActivation()));
-        return GetSendJpkViewModelRoot((bib*)e);
+        return GetSendJpkViewModelRoot((bib*)viewModelRoot);
     }
 
     /// <summary>
     /// Lazily created and cached in the root at offset 16, next to the view model root at offset
     /// 12.
     /// </summary>
-    internal static global::Sage.PL.JPK.Data.JpkFileRepository GetJpkFileRepository(JpkReportService* d)
+    internal static global::Sage.PL.JPK.Data.JpkFileRepository GetJpkFileRepository(JpkReportService* self)
     {
-        JpkReportService* e = (JpkReportService*)((nint)d + 16);
-        if (null != GetJpkFileRepositoryRoot((bic*)e))
+        JpkReportService* repositoryRoot = (JpkReportService*)((nint)self + 16);
+        if (null != GetJpkFileRepositoryRoot((bic*)repositoryRoot))
         {
-            return GetJpkFileRepositoryRoot((bic*)e);
+            return GetJpkFileRepositoryRoot((bic*)repositoryRoot);
         }
 
-        SetJpkFileRepositoryRoot((bic*)e, new global::Sage.PL.JPK.Data.JpkFileRepository(GetJpkSettingsServiceRoot((bia*)((nint)d + 4)), jxz(d)));
-        return GetJpkFileRepositoryRoot((bic*)e);
+        SetJpkFileRepositoryRoot((bic*)repositoryRoot, new global::Sage.PL.JPK.Data.JpkFileRepository(GetJpkSettingsServiceRoot((bia*)((nint)self + 4)), jxz(self)));
+        return GetJpkFileRepositoryRoot((bic*)repositoryRoot);
     }
 
     /// <summary>
     /// Does nothing if the view model was never created, so calling it before the screen has opened
     /// is harmless.
     /// </summary>
-    internal static void RefreshSendJpkViewModel(JpkReportService* d)
+    internal static void RefreshSendJpkViewModel(JpkReportService* self)
     {
-        JpkReportService* e = (JpkReportService*)((nint)d + 12);
-        if (null != GetSendJpkViewModelRoot((bib*)e))
+        JpkReportService* viewModelRoot = (JpkReportService*)((nint)self + 12);
+        if (null != GetSendJpkViewModelRoot((bib*)viewModelRoot))
         {
             // The refresh command is run with a null parameter.
-            ReadSendJpkViewModelRoot((bib*)e).RefreshCommand.Execute((global::System.Object)null);
+            ReadSendJpkViewModelRoot((bib*)viewModelRoot).RefreshCommand.Execute((global::System.Object)null);
         }
     }
 
     [DebuggerStepThrough()]
     [SecuritySafeCritical()]
-    internal static bhy* InitClientContextRoot(bhy* d)
+    internal static bhy* InitClientContextRoot(bhy* self)
     {
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static void FreeClientContextRoot(bhy* d)
+    internal static void FreeClientContextRoot(bhy* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
     }
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static bhy* SetClientContextRoot(bhy* d, global::Sage.PL.JPK.Model.Domain.ClientContext t)
+    internal static bhy* SetClientContextRoot(bhy* self, global::Sage.PL.JPK.Model.Domain.ClientContext t)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.JPK.Model.Domain.ClientContext GetClientContextRoot(bhy* d)
+    internal static global::Sage.PL.JPK.Model.Domain.ClientContext GetClientContextRoot(bhy* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.JPK.Model.Domain.ClientContext)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.JPK.Model.Domain.ClientContext)handle.Target;
     }
 
     [SecuritySafeCritical()]
     [DebuggerStepThrough()]
-    internal static bhz* InitDeclarationViewModelRoot(bhz* d)
+    internal static bhz* InitDeclarationViewModelRoot(bhz* self)
     {
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static void FreeDeclarationViewModelRoot(bhz* d)
+    internal static void FreeDeclarationViewModelRoot(bhz* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static bhz* SetDeclarationViewModelRoot(bhz* d, global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel t)
+    internal static bhz* SetDeclarationViewModelRoot(bhz* self, global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel t)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel GetDeclarationViewModelRoot(bhz* d)
+    internal static global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel GetDeclarationViewModelRoot(bhz* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel)handle.Target;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel ReadDeclarationViewModelRoot(bhz* d)
+    internal static global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel ReadDeclarationViewModelRoot(bhz* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.EDK.UI.ViewModels.DeclarationViewModel)handle.Target;
     }
 
     [SecuritySafeCritical()]
     [DebuggerStepThrough()]
-    internal static bia* InitJpkSettingsServiceRoot(bia* d)
+    internal static bia* InitJpkSettingsServiceRoot(bia* self)
     {
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
-    }
-
-    [DebuggerStepThrough()]
-    [SecurityCritical()]
-    internal static void FreeJpkSettingsServiceRoot(bia* d)
-    {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static bia* SetJpkSettingsServiceRoot(bia* d, global::Sage.PL.JPK.Model.Domain.JpkSettingsService t)
+    internal static void FreeJpkSettingsServiceRoot(bia* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
-    }
-
-    [SecuritySafeCritical()]
-    internal static global::Sage.PL.JPK.Model.Domain.JpkSettingsService GetJpkSettingsServiceRoot(bia* d)
-    {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.JPK.Model.Domain.JpkSettingsService)h.Target;
-    }
-
-    [SecuritySafeCritical()]
-    [DebuggerStepThrough()]
-    internal static bib* InitSendJpkViewModelRoot(bib* d)
-    {
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
-    }
-
-    [SecurityCritical()]
-    [DebuggerStepThrough()]
-    internal static void FreeSendJpkViewModelRoot(bib* d)
-    {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
-    }
-
-    [SecurityCritical()]
-    [DebuggerStepThrough()]
-    internal static bib* SetSendJpkViewModelRoot(bib* d, global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel t)
-    {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
-    }
-
-    [SecuritySafeCritical()]
-    internal static global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel GetSendJpkViewModelRoot(bib* d)
-    {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel)h.Target;
-    }
-
-    [SecuritySafeCritical()]
-    internal static global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel ReadSendJpkViewModelRoot(bib* d)
-    {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel)h.Target;
-    }
-
-    [SecuritySafeCritical()]
-    [DebuggerStepThrough()]
-    internal static bic* InitJpkFileRepositoryRoot(bic* d)
-    {
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static void FreeJpkFileRepositoryRoot(bic* d)
+    internal static bia* SetJpkSettingsServiceRoot(bia* self, global::Sage.PL.JPK.Model.Domain.JpkSettingsService t)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
+    }
+
+    [SecuritySafeCritical()]
+    internal static global::Sage.PL.JPK.Model.Domain.JpkSettingsService GetJpkSettingsServiceRoot(bia* self)
+    {
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.JPK.Model.Domain.JpkSettingsService)handle.Target;
+    }
+
+    [SecuritySafeCritical()]
+    [DebuggerStepThrough()]
+    internal static bib* InitSendJpkViewModelRoot(bib* self)
+    {
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
+    }
+
+    [SecurityCritical()]
+    [DebuggerStepThrough()]
+    internal static void FreeSendJpkViewModelRoot(bib* self)
+    {
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+
+    [SecurityCritical()]
+    [DebuggerStepThrough()]
+    internal static bib* SetSendJpkViewModelRoot(bib* self, global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel t)
+    {
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
+    }
+
+    [SecuritySafeCritical()]
+    internal static global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel GetSendJpkViewModelRoot(bib* self)
+    {
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel)handle.Target;
+    }
+
+    [SecuritySafeCritical()]
+    internal static global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel ReadSendJpkViewModelRoot(bib* self)
+    {
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.JPK.UI.ViewModels.SendJpkViewModel)handle.Target;
+    }
+
+    [SecuritySafeCritical()]
+    [DebuggerStepThrough()]
+    internal static bic* InitJpkFileRepositoryRoot(bic* self)
+    {
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static bic* SetJpkFileRepositoryRoot(bic* d, global::Sage.PL.JPK.Data.JpkFileRepository t)
+    internal static void FreeJpkFileRepositoryRoot(bic* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+
+    [DebuggerStepThrough()]
+    [SecurityCritical()]
+    internal static bic* SetJpkFileRepositoryRoot(bic* self, global::Sage.PL.JPK.Data.JpkFileRepository t)
+    {
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.JPK.Data.JpkFileRepository GetJpkFileRepositoryRoot(bic* d)
+    internal static global::Sage.PL.JPK.Data.JpkFileRepository GetJpkFileRepositoryRoot(bic* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.JPK.Data.JpkFileRepository)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.JPK.Data.JpkFileRepository)handle.Target;
     }
 
     /// <summary>
     /// Unlike the Init helpers, this allocates the handle straight to the control, so the control's
     /// root is never empty between Init and Set.
     /// </summary>
-    internal static bie* CreateDeclarationControlRoot(bie* d, global::Sage.PL.EDK.UI.Controls.DeclarationControl t)
+    internal static bie* CreateDeclarationControlRoot(bie* self, global::Sage.PL.EDK.UI.Controls.DeclarationControl t)
     {
-        nint e = (nint)GCHandle.Alloc(t);
-        *(int*)d = (int)e;
-        return d;
+        nint handlePtr = (nint)GCHandle.Alloc(t);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static void FreeDeclarationControlRoot(bie* d)
+    internal static void FreeDeclarationControlRoot(bie* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.EDK.UI.Controls.DeclarationControl GetDeclarationControlRoot(bie* d)
+    internal static global::Sage.PL.EDK.UI.Controls.DeclarationControl GetDeclarationControlRoot(bie* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.EDK.UI.Controls.DeclarationControl)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.EDK.UI.Controls.DeclarationControl)handle.Target;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.EDK.UI.Controls.DeclarationControl ReadDeclarationControlRoot(bie* d)
+    internal static global::Sage.PL.EDK.UI.Controls.DeclarationControl ReadDeclarationControlRoot(bie* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.EDK.UI.Controls.DeclarationControl)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.EDK.UI.Controls.DeclarationControl)handle.Target;
     }
 
-    internal static bif* CreateSendJpkControlRoot(bif* d, global::Sage.PL.JPK.UI.Controls.SendJpkControl t)
+    internal static bif* CreateSendJpkControlRoot(bif* self, global::Sage.PL.JPK.UI.Controls.SendJpkControl t)
     {
-        nint e = (nint)GCHandle.Alloc(t);
-        *(int*)d = (int)e;
-        return d;
+        nint handlePtr = (nint)GCHandle.Alloc(t);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [SecurityCritical()]
     [DebuggerStepThrough()]
-    internal static void FreeSendJpkControlRoot(bif* d)
+    internal static void FreeSendJpkControlRoot(bif* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.JPK.UI.Controls.SendJpkControl GetSendJpkControlRoot(bif* d)
+    internal static global::Sage.PL.JPK.UI.Controls.SendJpkControl GetSendJpkControlRoot(bif* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.JPK.UI.Controls.SendJpkControl)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.JPK.UI.Controls.SendJpkControl)handle.Target;
     }
 
     [SecuritySafeCritical()]
-    internal static global::Sage.PL.JPK.UI.Controls.SendJpkControl ReadSendJpkControlRoot(bif* d)
+    internal static global::Sage.PL.JPK.UI.Controls.SendJpkControl ReadSendJpkControlRoot(bif* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::Sage.PL.JPK.UI.Controls.SendJpkControl)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::Sage.PL.JPK.UI.Controls.SendJpkControl)handle.Target;
     }
 
     internal static void RegisterStaticCleanup5()
@@ -695,10 +695,10 @@ internal unsafe partial class Module1
         _atexit_m(&kcu);
     }
 
-    internal static ITblExportProxy* GetTblExportProxy(CTblExportControlObj* d)
+    internal static ITblExportProxy* GetTblExportProxy(CTblExportControlObj* self)
     {
         // The proxy pointer is read as a 32-bit value at offset 104 of the control object.
-        return (ITblExportProxy*)(*((uint*)((nint)d + 104)));
+        return (ITblExportProxy*)(*((uint*)((nint)self + 104)));
     }
 
     /// <summary>
@@ -707,34 +707,34 @@ internal unsafe partial class Module1
     /// </summary>
     internal static ITblExportProxy* CreateTblExportProxy()
     {
-        CTblExportProxy* d;
-        CTblExportProxy* e;
+        CTblExportProxy* proxy;
+        CTblExportProxy* memory;
         try
         {
-            e = (CTblExportProxy*)(@new(8u/*bytes*/));
-            bool s = false;
+            memory = (CTblExportProxy*)(@new(8u/*bytes*/));
+            bool constructed = false;
             try
             {
-                if (e != null)
+                if (memory != null)
                 {
-                    d = kdb(e);
+                    proxy = kdb(memory);
                 }
                 else
                 {
-                    d = default;
+                    proxy = default;
                 }
 
-                s = true;
+                constructed = true;
             }
             finally
             {
-                if (!s)
+                if (!constructed)
                 {
-                    delete((void*)e);
+                    delete((void*)memory);
                 }
             }
 
-            return (ITblExportProxy*)d;
+            return (ITblExportProxy*)proxy;
         }
         catch (Exception)
         {
@@ -747,7 +747,7 @@ internal unsafe partial class Module1
     /// Names must match exactly and the match is case-sensitive. Any other name, including an empty
     /// one, gives null, and the caller treats that as unsupported.
     /// </summary>
-    internal static IMFCDataToDataSet CreateDataToDataSet(CTblExportProxy* d, System.String name)
+    internal static IMFCDataToDataSet CreateDataToDataSet(CTblExportProxy* self, System.String name)
     {
         if (name == "XRows")
         {
@@ -777,80 +777,80 @@ internal unsafe partial class Module1
     /// Returns 0 for a null class or for a name with no converter, and 1 once a converter is
     /// stored.
     /// </summary>
-    internal static int RegisterDataToDataSet(CTblExportProxy* d, CRuntimeClass* pRuntimeClass)
+    internal static int RegisterDataToDataSet(CTblExportProxy* self, CRuntimeClass* pRuntimeClass)
     {
         if (!(null != pRuntimeClass))
         {
             return 0;
         }
 
-        System.String h = new System.String((sbyte*)*(int*)pRuntimeClass);
-        IMFCDataToDataSet e = CreateDataToDataSet(d, h);
-        if (e == null)
+        System.String className = new System.String((sbyte*)*(int*)pRuntimeClass);
+        IMFCDataToDataSet converter = CreateDataToDataSet(self, className);
+        if (converter == null)
         {
             return 0;
         }
 
         // The dictionary root at offset 4 must already hold a Dictionary; the indexer overwrites
         // any earlier converter for the same name, so registering a class twice is allowed.
-        ReadDataSetConvertersRoot((bkc*)((nint)d + 4))[h] = e;
+        ReadDataSetConvertersRoot((bkc*)((nint)self + 4))[className] = converter;
         return 1;
     }
 
-    internal static void DestroyTblExportParams(CTblExportSys32DataToOfficeFileParams* d)
+    internal static void DestroyTblExportParams(CTblExportSys32DataToOfficeFileParams* self)
     {
-        kku((cf*)d);
+        kku((cf*)self);
     }
 
     [DebuggerStepThrough()]
     [SecuritySafeCritical()]
-    internal static bkc* InitDataSetConvertersRoot(bkc* d)
+    internal static bkc* InitDataSetConvertersRoot(bkc* self)
     {
-        nint e = (nint)GCHandle.Alloc((object)null);
-        *(int*)d = (int)e;
-        return d;
-    }
-
-    [DebuggerStepThrough()]
-    [SecurityCritical()]
-    internal static void FreeDataSetConvertersRoot(bkc* d)
-    {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Free();
-        *(int*)d = 0;
+        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        *(int*)self = (int)handlePtr;
+        return self;
     }
 
     [DebuggerStepThrough()]
     [SecurityCritical()]
-    internal static bkc* SetDataSetConvertersRoot(bkc* d, global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet> t)
+    internal static void FreeDataSetConvertersRoot(bkc* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        h.Target = t;
-        return d;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+
+    [DebuggerStepThrough()]
+    [SecurityCritical()]
+    internal static bkc* SetDataSetConvertersRoot(bkc* self, global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet> t)
+    {
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        handle.Target = t;
+        return self;
     }
 
     [SecuritySafeCritical()]
-    internal static global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet> GetDataSetConvertersRoot(bkc* d)
+    internal static global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet> GetDataSetConvertersRoot(bkc* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet>)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet>)handle.Target;
     }
 
     [SecuritySafeCritical()]
-    internal static global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet> ReadDataSetConvertersRoot(bkc* d)
+    internal static global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet> ReadDataSetConvertersRoot(bkc* self)
     {
-        nint e = new IntPtr(*(int*)d);
-        GCHandle h = (GCHandle)e;
-        return (global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet>)h.Target;
+        nint handlePtr = new IntPtr(*(int*)self);
+        GCHandle handle = (GCHandle)handlePtr;
+        return (global::System.Collections.Generic.Dictionary<System.String, IMFCDataToDataSet>)handle.Target;
     }
 
-    internal static ITblExportProxy* GetTblExportProxyPointer(bje* d)
+    internal static ITblExportProxy* GetTblExportProxyPointer(bje* self)
     {
         // The slot holds the proxy pointer as a 32-bit value at offset 0.
-        return (ITblExportProxy*)(*((uint*)d));
+        return (ITblExportProxy*)(*((uint*)self));
     }
 
     internal static void RegisterStaticCleanup7()
@@ -876,17 +876,17 @@ internal unsafe partial class Module1
     /// The proxy keeps nothing per instance. Every trace call below goes to the static
     /// CTracer.m_Tracer, so the last Initialize call decides the trace source for all proxies.
     /// </summary>
-    internal static global::DIAGNOSTICS.CTracerProxy* ConstructTracerProxy(global::DIAGNOSTICS.CTracerProxy* d, cf* strTraceSource)
+    internal static global::DIAGNOSTICS.CTracerProxy* ConstructTracerProxy(global::DIAGNOSTICS.CTracerProxy* self, cf* strTraceSource)
     {
         global::DIAGNOSTICS.CTracer.Initialize(new System.String(kks((fq*)strTraceSource)));
-        return d;
+        return self;
     }
 
-    internal static void DestructTracerProxy(global::DIAGNOSTICS.CTracerProxy* d)
+    internal static void DestructTracerProxy(global::DIAGNOSTICS.CTracerProxy* self)
     {
     }
 
-    internal static void SetTracerListener(global::DIAGNOSTICS.CTracerProxy* d, cf* strListenerName, cf* strListenerFile)
+    internal static void SetTracerListener(global::DIAGNOSTICS.CTracerProxy* self, cf* strListenerName, cf* strListenerFile)
     {
         global::DIAGNOSTICS.CTracer.m_Tracer.SetListener(new System.String(kks((fq*)strListenerName)),
             new System.String(kks((fq*)strListenerFile)));
@@ -896,28 +896,28 @@ internal unsafe partial class Module1
     /// The native string is copied into a managed string before tracing. Each level passes event id
     /// 0.
     /// </summary>
-    internal static void TraceError(global::DIAGNOSTICS.CTracerProxy* d, cf* strError)
+    internal static void TraceError(global::DIAGNOSTICS.CTracerProxy* self, cf* strError)
     {
-        System.String e = new System.String(kks((fq*)strError));
-        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Error, 0, e);
+        System.String message = new System.String(kks((fq*)strError));
+        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Error, 0, message);
     }
 
-    internal static void TraceInformation(global::DIAGNOSTICS.CTracerProxy* d, cf* strInfo)
+    internal static void TraceInformation(global::DIAGNOSTICS.CTracerProxy* self, cf* strInfo)
     {
-        System.String e = new System.String(kks((fq*)strInfo));
-        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Information, 0, e);
+        System.String message = new System.String(kks((fq*)strInfo));
+        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Information, 0, message);
     }
 
-    internal static void TraceWarning(global::DIAGNOSTICS.CTracerProxy* d, cf* strWarning)
+    internal static void TraceWarning(global::DIAGNOSTICS.CTracerProxy* self, cf* strWarning)
     {
-        System.String e = new System.String(kks((fq*)strWarning));
-        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Warning, 0, e);
+        System.String message = new System.String(kks((fq*)strWarning));
+        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Warning, 0, message);
     }
 
-    internal static void TraceCritical(global::DIAGNOSTICS.CTracerProxy* d, cf* strCritical)
+    internal static void TraceCritical(global::DIAGNOSTICS.CTracerProxy* self, cf* strCritical)
     {
-        System.String e = new System.String(kks((fq*)strCritical));
-        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Critical, 0, e);
+        System.String message = new System.String(kks((fq*)strCritical));
+        global::DIAGNOSTICS.CTracer.m_Tracer.TraceEvent(System.Diagnostics.TraceEventType.Critical, 0, message);
     }
 
     /// <summary>
@@ -926,34 +926,34 @@ internal unsafe partial class Module1
     /// </summary>
     internal static global::DIAGNOSTICS.CTracerProxy* CreateTracerProxy(cf* strTraceSource)
     {
-        global::DIAGNOSTICS.CTracerProxy* d = (global::DIAGNOSTICS.CTracerProxy*)(@new(1u/*bytes*/));
-        bool h = false;
-        global::DIAGNOSTICS.CTracerProxy* e;
+        global::DIAGNOSTICS.CTracerProxy* memory = (global::DIAGNOSTICS.CTracerProxy*)(@new(1u/*bytes*/));
+        bool constructed = false;
+        global::DIAGNOSTICS.CTracerProxy* proxy;
         try
         {
-            if (d != null)
+            if (memory != null)
             {
                 global::DIAGNOSTICS.CTracer.Initialize(new System.String(kks((fq*)strTraceSource)));
-                e = d;
+                proxy = memory;
             }
             else
             {
-                e = default;
+                proxy = default;
             }
 
-            // If Initialize throws, h stays false and the block is freed before the exception
+            // If Initialize throws, constructed stays false and the block is freed before the exception
             // propagates. Unlike the other factories, this one does not catch the exception.
-            h = true;
+            constructed = true;
         }
         finally
         {
-            if (!h)
+            if (!constructed)
             {
-                delete((void*)d);
+                delete((void*)memory);
             }
         }
 
-        return e;
+        return proxy;
     }
 
     internal static void RegisterStaticCleanup9()
@@ -961,9 +961,9 @@ internal unsafe partial class Module1
         _atexit_m(&kih);
     }
 
-    internal static global::System.Object GetFactoryObject(XFactoryWrapper* d)
+    internal static global::System.Object GetFactoryObject(XFactoryWrapper* self)
     {
-        return gvr((fa*)d);
+        return gvr((fa*)self);
     }
 
     /// <summary>
@@ -1039,14 +1039,14 @@ internal unsafe partial class Module1
     [SecuritySafeCritical()]
     internal static global::System.Guid ToManagedGuid(_GUID* guid)
     {
-        global::System.Guid d = new global::System.Guid(
+        global::System.Guid self = new global::System.Guid(
             unchecked((int)(*(uint*)guid)), unchecked((short)(*((ushort*)((nint)guid + 4)))),
             unchecked((short)(*((ushort*)((nint)guid + 6)))), unchecked((byte)(*(byte*)((nint)guid + 8))),
             unchecked((byte)(*(byte*)((nint)guid + 9))), unchecked((byte)(*(byte*)((nint)guid + 10))),
             unchecked((byte)(*(byte*)((nint)guid + 11))), unchecked((byte)(*(byte*)((nint)guid + 12))),
             unchecked((byte)(*(byte*)((nint)guid + 13))), unchecked((byte)(*(byte*)((nint)guid + 14))),
             unchecked((byte)(*(byte*)((nint)guid + 15))));
-        return d;
+        return self;
     }
 
     [SecuritySafeCritical()]
@@ -1111,9 +1111,9 @@ internal unsafe partial class Module1
     /// before kja continues startup.
     /// </summary>
     [SecurityCritical()]
-    internal static void InitializeDefaultDomain(LanguageSupport* d)
+    internal static void InitializeDefaultDomain(LanguageSupport* self)
     {
-        kjz((bnp*)d,
+        kjz((bnp*)self,
             "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         kja();
     }
