@@ -88,59 +88,59 @@ internal unsafe partial class Module1 {
         }
     }
 
-    internal static ATL.CFileTimeSpan* CFileTimeSpan_operator_equal(ATL.CFileTimeSpan* arg, ATL.CFileTimeSpan* span) {
-        *(long*)arg = *(long*)span;
-        return arg;
+    internal static ATL.CFileTimeSpan* CFileTimeSpan_operator_equal(ATL.CFileTimeSpan* self, ATL.CFileTimeSpan* span) {
+        *(long*)self = *(long*)span;
+        return self;
     }
 
     internal static int _AfxInitManaged() {
         return 0;
     }
 
-    internal static CObject* CObject_ctor(CObject* ptr) {
-        return ptr;
+    internal static CObject* CObject_ctor(CObject* self) {
+        return self;
     }
 
-    internal static void CObject_dtor(CObject* ptr) {
+    internal static void CObject_dtor(CObject* self) {
     }
 
-    internal static void CObject_Serialize(CObject* ptr, CArchive* ar) {
+    internal static void CObject_Serialize(CObject* self, CArchive* ar) {
     }
 
-    internal static void CObject_operator_delete(void* arg) {
-        delete(arg);
+    internal static void CObject_operator_delete(void* pointer) {
+        delete(pointer);
     }
 
-    internal static void CObject_AssertValid(CObject* ptr) {
+    internal static void CObject_AssertValid(CObject* self) {
     }
 
-    internal static void CObject_Dump(CObject* ptr, CDumpContext* dc) {
+    internal static void CObject_Dump(CObject* self, CDumpContext* dc) {
     }
 
-    internal static CArchive* CArchive_operatorequal(CArchive* arg, CArchive* arSrc) {
-        kkt((ATL.cf*)((nint)arg + 20));
-        return arg;
+    internal static CArchive* CArchive_operatorequal(CArchive* self, CArchive* arSrc) {
+        kkt((ATL.cf*)((nint)self + 20));
+        return self;
     }
 
-    internal static CDumpContext* CDumpContext_operatorequal(CDumpContext* arg, CDumpContext* dcSrc) {
-        return arg;
+    internal static CDumpContext* CDumpContext_operatorequal(CDumpContext* self, CDumpContext* dcSrc) {
+        return self;
     }
 
-    internal static ATL.CHandle* CHandle_operatorequal(ATL.CHandle* arg, ATL.CHandle* h) {
+    internal static ATL.CHandle* CHandle_operatorequal(ATL.CHandle* self, ATL.CHandle* h) {
         // Ownership moves: the source is cleared so only the destination will close the handle.
         void* handle = (void*)*(int*)h;
         *(int*)h = 0;
-        *(int*)arg = (int)handle;
-        return arg;
+        *(int*)self = (int)handle;
+        return self;
     }
 
-    internal static void CHandle_Attach(ATL.CHandle* arg, void* h) {
-        *(int*)arg = (int)h;
+    internal static void CHandle_Attach(ATL.CHandle* self, void* h) {
+        *(int*)self = (int)h;
     }
 
-    internal static void* CHandle_Detach(ATL.CHandle* arg) {
-        void* h = (void*)*(int*)arg;
-        *(int*)arg = 0;
+    internal static void* CHandle_Detach(ATL.CHandle* self) {
+        void* h = (void*)*(int*)self;
+        *(int*)self = 0;
         return h;
     }
 
@@ -152,7 +152,7 @@ internal unsafe partial class Module1 {
         _atexit_m(&fgd);
     }
 
-    internal static ATL.CRegKey* CRegKey_operatorequal(ATL.CRegKey* arg, ATL.CRegKey* key) {
+    internal static ATL.CRegKey* CRegKey_operatorequal(ATL.CRegKey* self, ATL.CRegKey* key) {
         // All three fields are read before the source is cleared, so assigning a key to itself
         // keeps its values.
         uint samWOW64 = (uint)*(int*)((nint)key + 4);
@@ -161,10 +161,10 @@ internal unsafe partial class Module1 {
         *(int*)key = 0;
         *(int*)((nint)key + 4) = 0;
         *(int*)((nint)key + 8) = 0;
-        *(int*)arg = (int)hKey;
-        *(int*)((nint)arg + 4) = (int)samWOW64;
-        *(int*)((nint)arg + 8) = (int)transactionManager;
-        return arg;
+        *(int*)self = (int)hKey;
+        *(int*)((nint)self + 4) = (int)samWOW64;
+        *(int*)((nint)self + 8) = (int)transactionManager;
+        return self;
     }
 
     internal static HKEY__* CRegKey_Detach(ATL.CRegKey* key) {
@@ -185,14 +185,14 @@ internal unsafe partial class Module1 {
         *(int*)((nint)key + 8) = 0;
     }
 
-    internal static HWND__* CWnd_get_safe_hwnd(CWnd* arg) {
+    internal static HWND__* CWnd_get_safe_hwnd(CWnd* self) {
         // A null window gives a null handle instead of a dereference.
-        return arg != null ? (HWND__*)*(int*)((nint)arg + 32) : null;
+        return self != null ? (HWND__*)*(int*)((nint)self + 32) : null;
     }
 
-    internal static std.exception_ptr* std__Exception_ptr_assign(std.exception_ptr* arg, std.exception_ptr* _Rhs) {
-        __ExceptionPtrCopy((void*)arg, (void*)_Rhs);
-        return arg;
+    internal static std.exception_ptr* std__Exception_ptr_assign(std.exception_ptr* self, std.exception_ptr* _Rhs) {
+        __ExceptionPtrCopy((void*)self, (void*)_Rhs);
+        return self;
     }
 
     internal static uint std__Traits_char__length(sbyte* _First) {
@@ -222,112 +222,112 @@ internal unsafe partial class Module1 {
         *_Left = *_Right;
     }
 
-    internal static std._Iterator_base12* std__Iterator_base12_copy(std._Iterator_base12* arg, std._Iterator_base12* _Right) {
-        *(int*)arg = 0;
-        *(int*)((nint)arg + 4) = 0;
-        fgq(arg, _Right);
-        return arg;
+    internal static std._Iterator_base12* std__Iterator_base12_copy(std._Iterator_base12* self, std._Iterator_base12* _Right) {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        fgq(self, _Right);
+        return self;
     }
 
-    internal static void std__Iterator_base12__Orphan_me(std._Iterator_base12* arg) {
+    internal static void std__Iterator_base12__Orphan_me(std._Iterator_base12* self) {
     }
 
-    internal static std.ex* std_ex_copy(std.ex* arg, std.ex* arg2) {
-        return arg;
+    internal static std.ex* std_ex_copy(std.ex* self, std.ex* other) {
+        return self;
     }
 
-    internal static void std__Runtime_error__Runtime_error(std.runtime_error* arg) {
-        klq((std.exception*)arg);
+    internal static void std__Runtime_error__Runtime_error(std.runtime_error* self) {
+        klq((std.exception*)self);
     }
 
-    internal static void Microsoft_VisualC_MFC_CWinFormsControlSite_OnControlValidated(Microsoft.VisualC.MFC.CWinFormsControlSite* arg, object param1, EventArgs param2) {
+    internal static void Microsoft_VisualC_MFC_CWinFormsControlSite_OnControlValidated(Microsoft.VisualC.MFC.CWinFormsControlSite* self, object sender, EventArgs e) {
         // The site pointer is moved back 236 bytes to the start of the enclosing object before the
         // call.
-        klu((Microsoft.VisualC.MFC.CWinFormsControlSite*)((nint)arg - 236));
+        klu((Microsoft.VisualC.MFC.CWinFormsControlSite*)((nint)self - 236));
     }
 
-    internal static void Microsoft_VisualC_MFC_CWinFormsControlSite_Control_Enter(Microsoft.VisualC.MFC.CWinFormsControlSite* arg, object param1, EventArgs param2) {
-        klf((COleControlSite*)((nint)arg - 236));
+    internal static void Microsoft_VisualC_MFC_CWinFormsControlSite_Control_Enter(Microsoft.VisualC.MFC.CWinFormsControlSite* self, object sender, EventArgs e) {
+        klf((COleControlSite*)((nint)self - 236));
     }
 
-    internal static std._Ignore* std__Ignore_ctor(std._Ignore* ptr) {
-        return ptr;
+    internal static std._Ignore* std__Ignore_ctor(std._Ignore* self) {
+        return self;
     }
 
-    internal static std.fc* std_fc_copy(std.fc* arg1, std.fc* arg2) {
-        return arg1;
+    internal static std.fc* std_fc_copy(std.fc* self, std.fc* other) {
+        return self;
     }
 
     /// <summary>
     /// Day and month are cut to 8 bits and the year to 16; a day of 300 would be stored as 44.
     /// </summary>
-    internal static FF_DATE* FF_DATE_Ctor(FF_DATE* ptr, int aYear, int aMonth, int aDay) {
-        *(sbyte*)ptr = (sbyte)aDay;
-        *(sbyte*)((nint)ptr + 1) = (sbyte)aMonth;
-        *(short*)((nint)ptr + 2) = (short)aYear;
-        return ptr;
+    internal static FF_DATE* FF_DATE_Ctor(FF_DATE* self, int aYear, int aMonth, int aDay) {
+        *(sbyte*)self = (sbyte)aDay;
+        *(sbyte*)((nint)self + 1) = (sbyte)aMonth;
+        *(short*)((nint)self + 2) = (short)aYear;
+        return self;
     }
 
-    internal static YearMonth* YEAR_MONTH_copy(YearMonth* arg, YearMonth* r) {
-        *(ushort*)arg = *(ushort*)r;
-        *(ushort*)((nint)arg + 2) = *(ushort*)((nint)r + 2);
-        return arg;
+    internal static YearMonth* YEAR_MONTH_copy(YearMonth* self, YearMonth* r) {
+        *(ushort*)self = *(ushort*)r;
+        *(ushort*)((nint)self + 2) = *(ushort*)((nint)r + 2);
+        return self;
     }
 
-    internal static bool std__Error_category__operator_equal(std.error_category* arg, std.error_category* _Right) {
+    internal static bool std__Error_category__operator_equal(std.error_category* self, std.error_category* _Right) {
         // Categories are equal only when they are the same object.
-        return arg == _Right;
+        return self == _Right;
     }
 
-    internal static int std__Error_code__Val(std.error_code* arg) {
-        return *(int*)arg;
+    internal static int std__Error_code__Val(std.error_code* self) {
+        return *(int*)self;
     }
 
-    internal static std.error_category* std__Error_code__Cat(std.error_code* arg) {
-        return (std.error_category*)*(int*)((nint)arg + 4);
+    internal static std.error_category* std__Error_code__Cat(std.error_code* self) {
+        return (std.error_category*)*(int*)((nint)self + 4);
     }
 
-    internal static std.error_condition* std_make_error_condition(std.error_condition* arg, int _Val, std.error_category* _Cat) {
-        *(int*)arg = _Val;
-        *(int*)((nint)arg + 4) = (int)_Cat;
-        return arg;
+    internal static std.error_condition* std_make_error_condition(std.error_condition* self, int _Val, std.error_category* _Cat) {
+        *(int*)self = _Val;
+        *(int*)((nint)self + 4) = (int)_Cat;
+        return self;
     }
 
-    internal static int std__Error_condition__Val(std.error_condition* arg) {
-        return *(int*)arg;
+    internal static int std__Error_condition__Val(std.error_condition* self) {
+        return *(int*)self;
     }
 
-    internal static std.error_category* std__Error_condition__Cat(std.error_condition* arg) {
-        return (std.error_category*)*(int*)((nint)arg + 4);
+    internal static std.error_category* std__Error_condition__Cat(std.error_condition* self) {
+        return (std.error_category*)*(int*)((nint)self + 4);
     }
 
-    internal static bool std__Error_condition__operator_equal(std.error_condition* arg, std.error_condition* _Right) {
+    internal static bool std__Error_condition__operator_equal(std.error_condition* self, std.error_condition* _Right) {
         // Both category and value must match; the category is compared first.
-        return *(int*)((nint)arg + 4) == *(int*)((nint)_Right + 4) && *(int*)arg == *(int*)_Right;
+        return *(int*)((nint)self + 4) == *(int*)((nint)_Right + 4) && *(int*)self == *(int*)_Right;
     }
 
-    internal static std.error_condition* std__Error_category__make_condition(std.error_category* arg, std.error_condition* param1, int param2) {
-        *(int*)param1 = param2;
-        *(int*)((nint)param1 + 4) = (int)arg;
-        return param1;
+    internal static std.error_condition* std__Error_category__make_condition(std.error_category* self, std.error_condition* condition, int value) {
+        *(int*)condition = value;
+        *(int*)((nint)condition + 4) = (int)self;
+        return condition;
     }
 
-    internal static bool std__Error_category__equivalent(std.error_category* arg, std.error_code* _Code, int _Errval) {
-        return arg == (std.error_category*)*(int*)((nint)_Code + 4) && *(int*)_Code == _Errval;
+    internal static bool std__Error_category__equivalent(std.error_category* self, std.error_code* _Code, int _Errval) {
+        return self == (std.error_category*)*(int*)((nint)_Code + 4) && *(int*)_Code == _Errval;
     }
 
-    internal static void std__System_error__System_error(std.system_error* arg) {
-        klq((std.exception*)arg);
+    internal static void std__System_error__System_error(std.system_error* self) {
+        klq((std.exception*)self);
     }
 
-    internal static void std__Iostream_error_category__failure__failure(std.ios_base.failure* arg) {
-        klq((std.exception*)arg);
+    internal static void std__Iostream_error_category__failure__failure(std.ios_base.failure* self) {
+        klq((std.exception*)self);
     }
 
-    internal static XRows.Iterator* XRows_Iterator_copy(XRows.Iterator* arg, XRows.Iterator* _src) {
-        *(int*)arg = *(int*)_src;
-        *(int*)((nint)arg + 4) = *(int*)((nint)_src + 4);
-        return arg;
+    internal static XRows.Iterator* XRows_Iterator_copy(XRows.Iterator* self, XRows.Iterator* _src) {
+        *(int*)self = *(int*)_src;
+        *(int*)((nint)self + 4) = *(int*)((nint)_src + 4);
+        return self;
     }
 
     internal static void _com_util_CheckError(int hr) {
@@ -336,39 +336,39 @@ internal unsafe partial class Module1 {
         }
     }
 
-    internal static _bstr_t* _bstr_t_copy(_bstr_t* arg, _bstr_t* s) {
+    internal static _bstr_t* _bstr_t_copy(_bstr_t* self, _bstr_t* source) {
         // The copy shares the same data block; its count at offset 8 is raised atomically, and a
         // null block is copied without counting.
-        int s_struct = *(int*)s;
-        *(int*)arg = s_struct;
-        if (s_struct != 0) {
-            InterlockedIncrement((int*)(s_struct + 8));
+        int data = *(int*)source;
+        *(int*)self = data;
+        if (data != 0) {
+            InterlockedIncrement((int*)(data + 8));
         }
-        return arg;
+        return self;
     }
 
-    internal static void _bstr_t__AddRef(_bstr_t* arg) {
-        uint data = (uint)*(int*)arg;
+    internal static void _bstr_t__AddRef(_bstr_t* self) {
+        uint data = (uint)*(int*)self;
         if (data != 0) {
             InterlockedIncrement((int*)(data + 8u));
         }
     }
 
-    internal static uint _bstr_t_Data_t_AddRef(_bstr_t.Data_t* arg) {
-        int* refCount = (int*)((nint)arg + 8);
+    internal static uint _bstr_t_Data_t_AddRef(_bstr_t.Data_t* self) {
+        int* refCount = (int*)((nint)self + 8);
         InterlockedIncrement(refCount);
         return (uint)*refCount;
     }
 
-    internal static _variant_t* _variant_t_operator_equal(_variant_t* arg, _variant_t* varSrc) {
+    internal static _variant_t* _variant_t_operator_equal(_variant_t* self, _variant_t* varSrc) {
         // The destination is initialised before copying; a failed copy raises a COM error instead
         // of returning the code.
-        VariantInit((tagVARIANT*)arg);
-        int hr = VariantCopy((tagVARIANT*)arg, (tagVARIANT*)varSrc);
+        VariantInit((tagVARIANT*)self);
+        int hr = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
         if (hr < 0) {
             _com_issue_error(hr);
         }
-        return arg;
+        return self;
     }
 
     internal static IChartListProxy* CreateChartListProxy() {
@@ -376,25 +376,25 @@ internal unsafe partial class Module1 {
             CChartListProxy* proxy = (CChartListProxy*)@new(12u);
 
             bool bSucceeded = false;
-            CChartListProxy* p;
+            CChartListProxy* result;
             try {
                 // If the constructor throws, the finally block frees the 12 bytes and the outer
                 // handler reports the error and returns null.
-                if (proxy != null) p = fju(proxy);
-                else p = null;
+                if (proxy != null) result = fju(proxy);
+                else result = null;
                 bSucceeded = true;
             } finally {
                 // jesli ctor rzucil -> bSucceeded == false
                 if (!bSucceeded) delete((void*)proxy);
             }
-            return (IChartListProxy*)p;
+            return (IChartListProxy*)result;
         } catch (Exception) {
             klb(GetChartsControlObject(), 0, -3011, 40218);
         }
         return null;
     }
 
-    internal static int CChartListProxy_ShowChartsList(CChartListProxy* arg, sbyte* xml, int isDialog) {
+    internal static int CChartListProxy_ShowChartsList(CChartListProxy* self, sbyte* xml, int isDialog) {
         try {
             MemoryStream stream = fta(new string(xml));
             Icon appIcon = fsz();
@@ -402,13 +402,13 @@ internal unsafe partial class Module1 {
             // opens a non-dialog window.
             bool isDialogBool = isDialog == 1;
             AppSessionData session = newSessionData(isDialogBool);
-            ChartListFacadeRoot_Arrow((hn*)((nint)arg + 8));
+            ChartListFacadeRoot_Arrow((hn*)((nint)self + 8));
             CWnd* mainWnd = AfxGetMainWnd();
             // A missing main window yields a null owner handle rather than a failed dereference.
             HWND__* safeHwnd = (mainWnd != null) ? (HWND__*)*(int*)((nint)mainWnd + 32) : null;
             // The new form is appended to the list held at offset 4, which keeps every open chart
             // window referenced from the native side after this call returns.
-            FormListRoot_Arrow((hm*)((nint)arg + 4)).Add(ChartListClientFacade.ShowChartsList(new CWin32Window(safeHwnd), new ChartListData((System.Data.DataSet)null, stream), session, appIcon));
+            FormListRoot_Arrow((hm*)((nint)self + 4)).Add(ChartListClientFacade.ShowChartsList(new CWin32Window(safeHwnd), new ChartListData((System.Data.DataSet)null, stream), session, appIcon));
         } catch (Exception) {
             klb(GetChartsControlObject(), 0, -3011, 40217);
             return 0;
@@ -440,9 +440,9 @@ internal unsafe partial class Module1 {
 
             return fmf(40220u, 1);
         } catch (Exception exception) {
-            string s = exception.Message;
+            string message = exception.Message;
             SaveChartDataResult result = new SaveChartDataResult();
-            ((BaseDataResult)result).SetError(s, 1);
+            ((BaseDataResult)result).SetError(message, 1);
             return result;
         }
     }
@@ -629,8 +629,8 @@ internal unsafe partial class Module1 {
         delete((void*)_Ptr);
     }
 
-    internal static std.ie* std_ie_assign(std.ie* arg, std.ie* other) {
-        return arg;
+    internal static std.ie* std_ie_assign(std.ie* self, std.ie* other) {
+        return self;
     }
 
     internal static uint std_string_max_size(std.ey* p_string) {
@@ -803,11 +803,11 @@ internal unsafe partial class Module1 {
         return controlToReturn;
     }
 
-    internal static CWnd* CMxWinFormsObj_GetCWnd(CMxWinFormsObj* obje) => (CWnd*)*(int*)((nint)obje + 160);
+    internal static CWnd* CMxWinFormsObj_GetCWnd(CMxWinFormsObj* self) => (CWnd*)*(int*)((nint)self + 160);
 
     internal static CObject* CChartListViewObj_CreateObject() {
         CChartListViewObj* chartListViewObj = (CChartListViewObj*)@new(186u);
-        bool flag = false;
+        bool constructed = false;
         CChartListViewObj* result;
         try {
             if (chartListViewObj != null) {
@@ -817,9 +817,9 @@ internal unsafe partial class Module1 {
             } else {
                 result = null;
             }
-            flag = true;
+            constructed = true;
         } finally {
-            if (!flag) {
+            if (!constructed) {
                 // A throwing constructor hands the raw block to the unwind deleter, so the
                 // partially built object is not leaked.
                 ___CxxCallUnwindDelDtor(&CObject_operator_delete, (void*)chartListViewObj);
@@ -828,76 +828,76 @@ internal unsafe partial class Module1 {
         return (CObject*)result;
     }
 
-    internal static void CChartListViewObj_CChartListViewObj(CChartListViewObj* obje, uint id) {
-        CCObjIdle_CCObjIdle((CCObjIdle*)obje, 0u);
-        *(int*)((nint)obje + 160) = 0;
+    internal static void CChartListViewObj_CChartListViewObj(CChartListViewObj* self, uint id) {
+        CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
+        *(int*)((nint)self + 160) = 0;
     }
 
-    internal static void CMxWinFormsObj_CMxWinFormsObj(CMxWinFormsObj* obje, uint id) {
-        CCObjIdle_CCObjIdle((CCObjIdle*)obje, 0u);
-        *(int*)((nint)obje + 160) = 0;
+    internal static void CMxWinFormsObj_CMxWinFormsObj(CMxWinFormsObj* self, uint id) {
+        CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
+        *(int*)((nint)self + 160) = 0;
     }
 
-    internal static void CViewControlObj_CViewControlObj(CViewControlObj* obje, uint id) {
-        CCObjIdle_CCObjIdle((CCObjIdle*)obje, 0u);
+    internal static void CViewControlObj_CViewControlObj(CViewControlObj* self, uint id) {
+        CCObjIdle_CCObjIdle((CCObjIdle*)self, 0u);
     }
 
-    internal static void CCObjIdle_CCObjIdle(CCObjIdle* obje, uint id) {
-        CControlObject_CControlObject((CControlObject*)obje, 0u);
-        *(int*)((nint)obje + 104 + 4) = 0;
-        *(int*)((nint)obje + 104 + 16) = 0;
-        *(int*)((nint)obje + 104 + 20) = 0;
-        *(int*)((nint)obje + 132 + 4) = 0;
-        *(int*)((nint)obje + 132 + 8) = 0;
-        *(int*)((nint)obje + 132 + 16) = 0;
-        *(int*)((nint)obje + 132 + 20) = 0;
+    internal static void CCObjIdle_CCObjIdle(CCObjIdle* self, uint id) {
+        CControlObject_CControlObject((CControlObject*)self, 0u);
+        *(int*)((nint)self + 104 + 4) = 0;
+        *(int*)((nint)self + 104 + 16) = 0;
+        *(int*)((nint)self + 104 + 20) = 0;
+        *(int*)((nint)self + 132 + 4) = 0;
+        *(int*)((nint)self + 132 + 8) = 0;
+        *(int*)((nint)self + 132 + 16) = 0;
+        *(int*)((nint)self + 132 + 20) = 0;
     }
 
-    internal static void CControlObject_CControlObject(CControlObject* obje, uint id) {
-        *(int*)((nint)obje + 8) = 0;
-        *(int*)((nint)obje + 28) = 0;
-        *(int*)((nint)obje + 32) = 0;
-        *(int*)((nint)obje + 40) = 0;
-        *(int*)((nint)obje + 44 + 4) = 0;
-        *(int*)((nint)obje + 44 + 16) = 0;
-        *(int*)((nint)obje + 44 + 20) = 0;
-        *(int*)((nint)obje + 76) = 0;
-        *(int*)((nint)obje + 88) = 0;
+    internal static void CControlObject_CControlObject(CControlObject* self, uint id) {
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 28) = 0;
+        *(int*)((nint)self + 32) = 0;
+        *(int*)((nint)self + 40) = 0;
+        *(int*)((nint)self + 44 + 4) = 0;
+        *(int*)((nint)self + 44 + 16) = 0;
+        *(int*)((nint)self + 44 + 20) = 0;
+        *(int*)((nint)self + 76) = 0;
+        *(int*)((nint)self + 88) = 0;
     }
 
-    internal static void CMapWordToOb_CMapWordToOb(CMapWordToOb* obje, uint id) {
-        *(int*)((nint)obje + 4) = 0;
-        *(int*)((nint)obje + 16) = 0;
-        *(int*)((nint)obje + 20) = 0;
+    internal static void CMapWordToOb_CMapWordToOb(CMapWordToOb* self, uint id) {
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
     }
 
-    internal static void CPtrList_CPtrList(CPtrList* obje, uint id) {
-        *(int*)((nint)obje + 4) = 0;
-        *(int*)((nint)obje + 8) = 0;
-        *(int*)((nint)obje + 16) = 0;
-        *(int*)((nint)obje + 20) = 0;
+    internal static void CPtrList_CPtrList(CPtrList* self, uint id) {
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
     }
 
-    internal static void CCmdTarget_CCmdTarget(CCmdTarget* obje, uint id) {
-        *(int*)((nint)obje + 8) = 0;
-        *(int*)((nint)obje + 28) = 0;
+    internal static void CCmdTarget_CCmdTarget(CCmdTarget* self, uint id) {
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 28) = 0;
     }
 
-    internal static void CMapStringToOb_CMapStringToOb(CMapStringToOb* obje, uint id) {
-        *(int*)((nint)obje + 4) = 0;
-        *(int*)((nint)obje + 16) = 0;
-        *(int*)((nint)obje + 20) = 0;
+    internal static void CMapStringToOb_CMapStringToOb(CMapStringToOb* self, uint id) {
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
     }
 
-    internal static void CStringArray_CStringArray(CStringArray* obje, uint id) {
-        *(int*)((nint)obje + 4) = 0;
+    internal static void CStringArray_CStringArray(CStringArray* self, uint id) {
+        *(int*)((nint)self + 4) = 0;
     }
 
     internal static CRuntimeClass* CChartListViewObj_GetThisClass() {
         return ihb();
     }
 
-    internal static AFX_MSGMAP* CChartListViewObj_GetMessageMap(CChartListViewObj* obje) {
+    internal static AFX_MSGMAP* CChartListViewObj_GetMessageMap(CChartListViewObj* self) {
         return foy();
     }
 
