@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 
 internal struct XRows { internal struct Iterator { } }
-internal struct CLcollTbl { }
-internal struct CTableColl { }
 
 internal unsafe partial class Module1
 {
