@@ -1,5 +1,5 @@
-// Stand-in for the C++ runtime's operator new and delete: one region mapped below 4 GB, so a
-// pointer kept in a 4-byte slot of the 32-bit layout reads back (see design.md).
+// Stand-in for the C++ runtime's operator new and delete: one region mapped below 2 GB, so a
+// pointer kept in a signed 4-byte slot of the 32-bit layout reads back (see design.md).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
