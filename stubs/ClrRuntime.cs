@@ -75,8 +75,7 @@ internal unsafe partial class Module1
     /// <summary>Registers a function to run when the module is unloaded, last registered first.</summary>
     internal static int _atexit_m(delegate*<void> function)
     {
-        IntPtr target = (IntPtr)function;
-        ModuleUninitializer._ModuleUninitializer.AddHandler((sender, e) => ((delegate*<void>)target)());
+        ModuleUninitializer._ModuleUninitializer.AddHandler((sender, e) => function());
         return 0;
     }
 

@@ -23,9 +23,9 @@ internal unsafe partial class Module1
     {
         byte* site = (byte*)@new(244u);
         *(int*)(site + 240) = (int)(IntPtr)GCHandle.Alloc(new CWinFormsEventsHelper { m_pControl = control });
-        IntPtr sink = (IntPtr)(site + 236);
-        control.Enter += (sender, e) => Microsoft_VisualC_MFC_CWinFormsControlSite_Control_Enter((CWinFormsControlSite*)sink, sender, e);
-        control.Validated += (sender, e) => Microsoft_VisualC_MFC_CWinFormsControlSite_OnControlValidated((CWinFormsControlSite*)sink, sender, e);
+        CWinFormsControlSite* sink = (CWinFormsControlSite*)(site + 236);
+        control.Enter += (sender, e) => Microsoft_VisualC_MFC_CWinFormsControlSite_Control_Enter(sink, sender, e);
+        control.Validated += (sender, e) => Microsoft_VisualC_MFC_CWinFormsControlSite_OnControlValidated(sink, sender, e);
         *(int*)((nint)view + 236) = (int)site;
     }
 
