@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
-/// <summary>Jobs 14-18: charts, table export and status codes through the host stand-in.</summary>
+/// <summary>Charts, table export and status codes through the host stand-in.</summary>
 public unsafe class ChartsTests
 {
     public ChartsTests()

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 1-8: the host's `jpk-record KIND FIELD...` through the library's converters.</summary>
+/// <summary>The host's `jpk-record KIND FIELD...` through the library's converters.</summary>
 public class JpkRecordsTests
 {
     private static string[] Lines(params string[] args)

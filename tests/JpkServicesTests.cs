@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-/// <summary>Jobs 9-13: report status, the JPK services, the report repository and the send screen.</summary>
+/// <summary>Report status, the JPK services, the report repository and the send screen.</summary>
 public class JpkServicesTests
 {
     private static string Status(string sentDate, int status = 2)

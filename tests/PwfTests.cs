@@ -4,7 +4,7 @@ using System.Linq;
 using Sage.PL.PWF.ApplicationLayer;
 using Xunit;
 
-/// <summary>Jobs 19-22: document exchange (PWF) records, repositories, file service and service state.</summary>
+/// <summary>Document exchange (PWF) records, repositories, file service and service state.</summary>
 public unsafe class PwfTests
 {
     private static string[] Lines(params string[] args)

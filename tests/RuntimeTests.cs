@@ -5,8 +5,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Xunit;
 
-/// <summary>Jobs 29 and 30: the runtime support functions, called as the host's native code calls
-/// them, on native memory laid out as the 32-bit host lays it out.</summary>
+/// <summary>The runtime support functions, called as the host's native code calls them, on
+/// native memory laid out as the 32-bit host lays it out.</summary>
 public unsafe class RuntimeTests
 {
     private static byte* Block(uint size) => (byte*)Module1.@new(size);

@@ -5,8 +5,8 @@ using System.Security.Cryptography;
 using System.Text;
 using Xunit;
 
-/// <summary>Jobs 23-28: tracing, service password and hash, accountancies, report printing, tax
-/// reports and the wait dialog, Windows Forms controls in the host's views.</summary>
+/// <summary>Tracing, service password and hash, accountancies, report printing, tax reports and
+/// the wait dialog, Windows Forms controls in the host's views.</summary>
 public class ServicesTests
 {
     private static string[] Lines(params string[] args)
