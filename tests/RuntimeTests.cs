@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
 using Xunit;
 
 /// <summary>The runtime support functions, called as the host's native code calls them, on
