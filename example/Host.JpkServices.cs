@@ -20,19 +20,19 @@ internal static unsafe partial class Host
         && Register("jpk-send-screen", JpkSendScreenCommand);
 
     /// <summary>jpk-status ID STATUS SENTDATE REFERENCE CODE DESCRIPTION DETAILS</summary>
-    private static void JpkStatusCommand(string[] a)
+    private static void JpkStatusCommand(string[] args)
     {
-        byte* record = Record(new[] { "0:i=" + a[0], "4:i=" + a[1], "8:s=" + a[2], "12:s=" + a[3], "16:i=" + a[4], "20:s=" + a[5], "24:s=" + a[6] }, 28);
+        byte* record = Record(new[] { "0:i=" + args[0], "4:i=" + args[1], "8:s=" + args[2], "12:s=" + args[3], "16:i=" + args[4], "20:s=" + args[5], "24:s=" + args[6] }, 28);
         Print(new JpkStatusConverter().ConvertJpkStatusStructureToJpkReportState((SJpkStatus*)record));
     }
 
     /// <summary>jpk-service APPCODE|none [configure|params]</summary>
-    private static void JpkServiceCommand(string[] a)
+    private static void JpkServiceCommand(string[] args)
     {
         IJpkService service = new JpkNullService();
-        if (a[0] != "none")
+        if (args[0] != "none")
         {
-            CStringUtils.AppCode = (APPCODE)Enum.Parse(typeof(APPCODE), a[0]);
+            CStringUtils.AppCode = (APPCODE)Enum.Parse(typeof(APPCODE), args[0]);
             service = new JpkService();
         }
         service.Initialize();
@@ -42,7 +42,7 @@ internal static unsafe partial class Host
         Console.WriteLine("ReportTypeToShow " + Format(service.ReportTypeToShow));
         Console.WriteLine("RunReport:");
         Print(service.RunReport(NJpkRaport.JPK_VAT), "  ");
-        string mode = a.Length > 1 ? a[1] : "";
+        string mode = args.Length > 1 ? args[1] : "";
         if (mode == "configure")
         {
             service.Configure();
@@ -65,9 +65,9 @@ internal static unsafe partial class Host
     }
 
     /// <summary>jpk-repository [DATABASE]: a database is open when its path exists.</summary>
-    private static void JpkRepositoryCommand(string[] a)
+    private static void JpkRepositoryCommand(string[] args)
     {
-        CBtbaseRepository repository = JpkBtbaseRepository.CreateJpkBtbaseRepository(a.Length > 0 ? new CXBtbase(a[0]) : null);
+        CBtbaseRepository repository = JpkBtbaseRepository.CreateJpkBtbaseRepository(args.Length > 0 ? new CXBtbase(args[0]) : null);
         Console.WriteLine("Repository " + Format(repository?.GetType().Name));
         if (repository != null)
         {
@@ -79,20 +79,20 @@ internal static unsafe partial class Host
     /// jpk-send-screen FOLDER: lists the folder's JPK files, adds JPK_added.xml to it, refreshes,
     /// lists again and removes the added file (a missing FOLDER lists nothing).
     /// </summary>
-    private static void JpkSendScreenCommand(string[] a)
+    private static void JpkSendScreenCommand(string[] args)
     {
-        JpkSettingsService settings = new JpkSettingsService { JpkFolder = a[0] };
+        JpkSettingsService settings = new JpkSettingsService { JpkFolder = args[0] };
         JpkReportService* service = Module1.JpkReportService_JpkReportService((JpkReportService*)Module1.@new(20), settings, new ClientContext());
         Console.WriteLine("JpkReportServiceIsAvailable " + Module1.JpkReportServiceIsAvailable(service));
         SendJpkViewModel model = Module1.GetSendJpkViewModel(service);
         Console.WriteLine("Files " + string.Join(", ", model.Files));
         Console.WriteLine("SameViewModel " + Format(ReferenceEquals(model, Module1.GetSendJpkViewModel(service))));
         Console.WriteLine("SameFileRepository " + Format(ReferenceEquals(Module1.GetJpkFileRepository(service), Module1.GetJpkFileRepository(service))));
-        if (!Directory.Exists(a[0]))
+        if (!Directory.Exists(args[0]))
         {
             return;
         }
-        string added = Path.Combine(a[0], "JPK_added.xml");
+        string added = Path.Combine(args[0], "JPK_added.xml");
         File.WriteAllText(added, "<JPK/>");
         Console.WriteLine("Added " + Path.GetFileName(added));
         Module1.RefreshSendJpkViewModel(service);
