@@ -66,7 +66,7 @@ internal static unsafe partial class Host
     }
 
     /// <summary>Prints the windows a proxy keeps in its form list at +4.</summary>
-    private static List<Form> PrintForms(void* proxy)
+    private static void PrintForms(void* proxy)
     {
         List<Form> forms = Module1.FormListRoot_Value((hm*)((nint)proxy + 4));
         Console.WriteLine("Kept " + forms.Count);
@@ -88,7 +88,6 @@ internal static unsafe partial class Host
                 Console.WriteLine("  GridRows " + grid.Rows.Count);
             }
         }
-        return forms;
     }
 
     /// <summary>Runs the windows until the main window closes (HOST_CLOSE_AFTER closes it by itself).</summary>
