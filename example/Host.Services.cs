@@ -94,8 +94,7 @@ internal static unsafe partial class Host
             *(int*)pair = Module1.NewCStringText(entry.Substring(0, equals));
             *(int*)((byte*)pair + 4) = Module1.NewCStringText(entry.Substring(equals + 1));
             int result;
-            std.zq end = default;
-            Module1.grf((std.afb*)info, (std.zo*)&result, end, (std.zg*)pair);
+            Module1.grf((std.afb*)info, (std.zo*)&result, default, (std.zg*)pair);
             Module1.kku(pair);
             Module1.kku((ATL.cf*)((byte*)pair + 4));
         }
