@@ -159,8 +159,7 @@ internal static unsafe partial class Host
         Module1.HostTblExportControl = (CTblExportControlObj*)Record(new[] { "104:i=" + (int)export });
         CChartsProxy* proxy = (CChartsProxy*)Module1.CreateChartsProxy();
         CloseWindowsLater();
-        sbyte* xml = (sbyte*)Module1.NewCStringText(args[0]);
-        Console.WriteLine("Shown " + Module1.fsx(proxy, xml, (CLcollTraversal*)Table("CLcollTraversal", args.Skip(1))));
+        Console.WriteLine("Shown " + Module1.fsx(proxy, (sbyte*)Module1.NewCStringText(args[0]), (CLcollTraversal*)Table("CLcollTraversal", args.Skip(1))));
         PrintForms(proxy);
         XRows* rows = (XRows*)Table("XRows", args.Skip(1));
         Console.WriteLine("NoData " + Module1.fsv(proxy, rows));

@@ -81,8 +81,7 @@ internal static unsafe partial class Host
     /// </summary>
     private static void JpkSendScreenCommand(string[] args)
     {
-        JpkSettingsService settings = new JpkSettingsService { JpkFolder = args[0] };
-        JpkReportService* service = Module1.JpkReportService_JpkReportService((JpkReportService*)Module1.@new(20), settings, new ClientContext());
+        JpkReportService* service = Module1.JpkReportService_JpkReportService((JpkReportService*)Module1.@new(20), new JpkSettingsService { JpkFolder = args[0] }, new ClientContext());
         Console.WriteLine("JpkReportServiceIsAvailable " + Module1.JpkReportServiceIsAvailable(service));
         SendJpkViewModel model = Module1.GetSendJpkViewModel(service);
         Console.WriteLine("Files " + string.Join(", ", model.Files));
