@@ -5,8 +5,6 @@ using Sage.PL.PWF.ApplicationLayer;
 using Sage.PL.PWF.Defs;
 using Sage.PL.SDrive.Defs;
 
-internal struct bam { }
-
 internal unsafe partial class Module1
 {
 	/// <summary>

@@ -47,6 +47,7 @@ internal struct asg { }
 internal struct awc { }
 internal struct aye { }
 internal struct ayf { }
+internal struct bam { }
 internal struct bga { }
 internal struct bgb { }
 internal struct bhy { }
