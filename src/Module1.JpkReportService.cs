@@ -7,17 +7,17 @@ internal unsafe partial class Module1
     /// client context (8), the send view model (12) and the file repository (16); the last two
     /// start empty and are filled on first use.
     /// </summary>
-    internal static JpkReportService* JpkReportService_JpkReportService(JpkReportService* d, JpkSettingsService settingsService, ClientContext clientContext)
+    internal static JpkReportService* JpkReportService_JpkReportService(JpkReportService* self, JpkSettingsService settingsService, ClientContext clientContext)
     {
-        SetJpkSettingsServiceRoot(InitJpkSettingsServiceRoot((bia*)((nint)d + 4)), settingsService);
-        SetClientContextRoot(InitClientContextRoot((bhy*)((nint)d + 8)), clientContext);
-        InitSendJpkViewModelRoot((bib*)((nint)d + 12));
-        InitJpkFileRepositoryRoot((bic*)((nint)d + 16));
-        return d;
+        SetJpkSettingsServiceRoot(InitJpkSettingsServiceRoot((bia*)((nint)self + 4)), settingsService);
+        SetClientContextRoot(InitClientContextRoot((bhy*)((nint)self + 8)), clientContext);
+        InitSendJpkViewModelRoot((bib*)((nint)self + 12));
+        InitJpkFileRepositoryRoot((bic*)((nint)self + 16));
+        return self;
     }
 
-    internal static ClientContext jxz(JpkReportService* d)
+    internal static ClientContext jxz(JpkReportService* self)
     {
-        return GetClientContextRoot((bhy*)((nint)d + 8));
+        return GetClientContextRoot((bhy*)((nint)self + 8));
     }
 }
