@@ -31,7 +31,7 @@ namespace Sage.PL.ExportDataToOfficeFile
                     writer.WriteStartElement("Worksheet", Sheet);
                     writer.WriteAttributeString("Name", Sheet, table.TableName);
                     writer.WriteStartElement("Table", Sheet);
-                    WriteRow(writer, table.Columns.Cast<DataColumn>().Select(column => (object)column.Caption));
+                    WriteRow(writer, table.Columns.Cast<DataColumn>().Select(column => column.Caption));
                     foreach (DataRow row in table.Rows)
                     {
                         WriteRow(writer, row.ItemArray);
