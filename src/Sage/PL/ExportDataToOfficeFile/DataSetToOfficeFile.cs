@@ -11,7 +11,7 @@ namespace Sage.PL.ExportDataToOfficeFile
     /// <summary>Writes a DataSet as an Excel XML workbook: a worksheet a table, captions first.</summary>
     internal static class DataSetToOfficeFile
     {
-        private const string Sheet = "urn:schemas-microsoft-com:office:spreadsheet";
+        private const string SpreadsheetNamespace = "urn:schemas-microsoft-com:office:spreadsheet";
 
         /// <summary>Where a DataSet goes when no file is named: the temp folder, named after it.</summary>
         internal static string DefaultFile(string dataSetName)
@@ -25,12 +25,12 @@ namespace Sage.PL.ExportDataToOfficeFile
             using (XmlWriter writer = XmlWriter.Create(file, new XmlWriterSettings { Indent = true }))
             {
                 writer.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
-                writer.WriteStartElement("ss", "Workbook", Sheet);
+                writer.WriteStartElement("ss", "Workbook", SpreadsheetNamespace);
                 foreach (DataTable table in dataSet.Tables)
                 {
-                    writer.WriteStartElement("Worksheet", Sheet);
-                    writer.WriteAttributeString("Name", Sheet, table.TableName);
-                    writer.WriteStartElement("Table", Sheet);
+                    writer.WriteStartElement("Worksheet", SpreadsheetNamespace);
+                    writer.WriteAttributeString("Name", SpreadsheetNamespace, table.TableName);
+                    writer.WriteStartElement("Table", SpreadsheetNamespace);
                     WriteRow(writer, table.Columns.Cast<DataColumn>().Select(column => column.Caption));
                     foreach (DataRow row in table.Rows)
                     {
@@ -46,12 +46,12 @@ namespace Sage.PL.ExportDataToOfficeFile
 
         private static void WriteRow(XmlWriter writer, IEnumerable<object> cells)
         {
-            writer.WriteStartElement("Row", Sheet);
+            writer.WriteStartElement("Row", SpreadsheetNamespace);
             foreach (object cell in cells)
             {
-                writer.WriteStartElement("Cell", Sheet);
-                writer.WriteStartElement("Data", Sheet);
-                writer.WriteAttributeString("Type", Sheet, cell is decimal || cell is double || cell is int ? "Number" : "String");
+                writer.WriteStartElement("Cell", SpreadsheetNamespace);
+                writer.WriteStartElement("Data", SpreadsheetNamespace);
+                writer.WriteAttributeString("Type", SpreadsheetNamespace, cell is decimal || cell is double || cell is int ? "Number" : "String");
                 writer.WriteString(Convert.ToString(cell, CultureInfo.InvariantCulture));
                 writer.WriteEndElement();
                 writer.WriteEndElement();
