@@ -100,19 +100,19 @@ internal unsafe partial class Module1
         }
         DataTable table = dataSet.Tables[0];
         DataSet typed = dataSet.Clone();
-        List<int> numbers = new List<int>();
+        List<int> numericColumns = new List<int>();
         foreach (DataColumn column in typed.Tables[0].Columns)
         {
             if (table.Rows.Count > 0 && table.Rows.Cast<DataRow>().All(row => decimal.TryParse(row[column.Ordinal] as string, NumberStyles.Number, CultureInfo.InvariantCulture, out _)))
             {
                 column.DataType = typeof(decimal);
-                numbers.Add(column.Ordinal);
+                numericColumns.Add(column.Ordinal);
             }
         }
         foreach (DataRow row in table.Rows)
         {
             object[] values = row.ItemArray;
-            foreach (int i in numbers)
+            foreach (int i in numericColumns)
             {
                 values[i] = decimal.Parse((string)values[i], NumberStyles.Number, CultureInfo.InvariantCulture);
             }
