@@ -29,7 +29,7 @@ internal unsafe partial class Module1
                 return;
             }
         }
-        throw new OutOfMemoryException("no room for the native heap below 4 GB");
+        throw new OutOfMemoryException("no room for the native heap below 2 GB");
     }
 
     internal static void* @new(uint size)
