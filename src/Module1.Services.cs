@@ -70,7 +70,7 @@ internal unsafe partial class Module1
         PwfFileBtbaseRepository* repository;
         try
         {
-            memory = (PwfFileBtbaseRepository*)(@new(12u/*bytes*/));
+            memory = (PwfFileBtbaseRepository*)(@new(12u));
             bool constructed = false;
             try
             {
@@ -92,7 +92,7 @@ internal unsafe partial class Module1
             {
                 if (!constructed)
                 {
-                    delete((void*)memory);
+                    delete(memory);
                 }
             }
 
@@ -154,7 +154,7 @@ internal unsafe partial class Module1
     {
         // The handle starts with a null target, so Get returns null until Set is called. Lazy
         // getters rely on that null to decide whether to create the object.
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -193,7 +193,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical()]
     internal static bgb* InitSdFileRecordsRoot(bgb* self)
     {
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -239,7 +239,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static bfz* InitSingleLock(bfz* self)
     {
-        kpt((CSingleLock*)self, (CSyncObject*)jsp(), 1 /*true*/);
+        kpt((CSingleLock*)self, (CSyncObject*)jsp(), 1);
         return self;
     }
 
@@ -357,7 +357,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int JpkReportServiceIsAvailable(JpkReportService* self)
     {
-        return 1 /*true*/;
+        return 1;
     }
 
     /// <summary>
@@ -410,7 +410,7 @@ internal unsafe partial class Module1
         if (null != GetSendJpkViewModelRoot((bib*)viewModelRoot))
         {
             // The refresh command is run with a null parameter.
-            ReadSendJpkViewModelRoot((bib*)viewModelRoot).RefreshCommand.Execute((global::System.Object)null);
+            ReadSendJpkViewModelRoot((bib*)viewModelRoot).RefreshCommand.Execute(null);
         }
     }
 
@@ -418,7 +418,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical()]
     internal static bhy* InitClientContextRoot(bhy* self)
     {
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -455,7 +455,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough()]
     internal static bhz* InitDeclarationViewModelRoot(bhz* self)
     {
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -500,7 +500,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough()]
     internal static bia* InitJpkSettingsServiceRoot(bia* self)
     {
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -537,7 +537,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough()]
     internal static bib* InitSendJpkViewModelRoot(bib* self)
     {
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -582,7 +582,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough()]
     internal static bic* InitJpkFileRepositoryRoot(bic* self)
     {
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -711,7 +711,7 @@ internal unsafe partial class Module1
         CTblExportProxy* memory;
         try
         {
-            memory = (CTblExportProxy*)(@new(8u/*bytes*/));
+            memory = (CTblExportProxy*)(@new(8u));
             bool constructed = false;
             try
             {
@@ -730,7 +730,7 @@ internal unsafe partial class Module1
             {
                 if (!constructed)
                 {
-                    delete((void*)memory);
+                    delete(memory);
                 }
             }
 
@@ -806,7 +806,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical()]
     internal static bkc* InitDataSetConvertersRoot(bkc* self)
     {
-        nint handlePtr = (nint)GCHandle.Alloc((object)null);
+        nint handlePtr = (nint)GCHandle.Alloc(null);
         *(int*)self = (int)handlePtr;
         return self;
     }
@@ -926,7 +926,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static global::DIAGNOSTICS.CTracerProxy* CreateTracerProxy(cf* strTraceSource)
     {
-        global::DIAGNOSTICS.CTracerProxy* memory = (global::DIAGNOSTICS.CTracerProxy*)(@new(1u/*bytes*/));
+        global::DIAGNOSTICS.CTracerProxy* memory = (global::DIAGNOSTICS.CTracerProxy*)(@new(1u));
         bool constructed = false;
         global::DIAGNOSTICS.CTracerProxy* proxy;
         try
@@ -949,7 +949,7 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)memory);
+                delete(memory);
             }
         }
 
@@ -974,19 +974,19 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsInDllMain()
     {
-        return __native_dllmain_reason != 0xFFFFFFFF ? true : false;
+        return __native_dllmain_reason != 0xFFFFFFFF;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsInDllMainAttach()
     {
-        return 1u == __native_dllmain_reason ? true : false;
+        return 1u == __native_dllmain_reason;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsInDllMainDetach()
     {
-        return 0u == __native_dllmain_reason ? true : false;
+        return 0u == __native_dllmain_reason;
     }
 
     /// <summary>
@@ -996,9 +996,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsOutsideProcessAttachDetach()
     {
-        return 0xFFFFFFFFu == __native_dllmain_reason || 1u != __native_dllmain_reason && 0u != __native_dllmain_reason
-            ? true
-            : false;
+        return 0xFFFFFFFFu == __native_dllmain_reason || 1u != __native_dllmain_reason && 0u != __native_dllmain_reason;
     }
 
     /// <summary>
@@ -1039,20 +1037,17 @@ internal unsafe partial class Module1
     [SecuritySafeCritical()]
     internal static global::System.Guid ToManagedGuid(_GUID* guid)
     {
-        global::System.Guid self = new global::System.Guid(
+        return new global::System.Guid(
             unchecked((int)(*(uint*)guid)), unchecked((short)(*((ushort*)((nint)guid + 4)))),
-            unchecked((short)(*((ushort*)((nint)guid + 6)))), unchecked((byte)(*(byte*)((nint)guid + 8))),
-            unchecked((byte)(*(byte*)((nint)guid + 9))), unchecked((byte)(*(byte*)((nint)guid + 10))),
-            unchecked((byte)(*(byte*)((nint)guid + 11))), unchecked((byte)(*(byte*)((nint)guid + 12))),
-            unchecked((byte)(*(byte*)((nint)guid + 13))), unchecked((byte)(*(byte*)((nint)guid + 14))),
-            unchecked((byte)(*(byte*)((nint)guid + 15))));
-        return self;
+            unchecked((short)(*((ushort*)((nint)guid + 6)))), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9),
+            *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13),
+            *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
     }
 
     [SecuritySafeCritical()]
     internal static int KeepAliveCallback(void* cookie)
     {
-        global::System.GC.KeepAlive((int)int.MaxValue);
+        global::System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -1062,7 +1057,7 @@ internal unsafe partial class Module1
     {
         // && binds tighter than ||, so this reads as (kiw and not fcm) or (kix and not fco and
         // startup state 0).
-        return kiw() && !fcm || kix() && !fco && 0 == __native_startup_state ? true : false;
+        return kiw() && !fcm || kix() && !fco && 0 == __native_startup_state;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
