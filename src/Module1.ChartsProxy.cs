@@ -427,7 +427,7 @@ internal unsafe partial class Module1
         try
         {
             CTblExportProxy* exportProxy = kda();
-            if (0 == (nint)exportProxy)
+            if (exportProxy == null)
             {
                 return 0;
             }
@@ -474,10 +474,10 @@ internal unsafe partial class Module1
         byte[] bytes = new UTF8Encoding().GetBytes(xml);
         if (bytes != null)
         {
-            int num = bytes.Length;
-            if (num > 0)
+            int length = bytes.Length;
+            if (length > 0)
             {
-                result = new MemoryStream(num);
+                result = new MemoryStream(length);
                 result.Write(bytes, 0, bytes.Length);
                 result.Seek(0L, SeekOrigin.Begin);
             }

@@ -54,12 +54,11 @@ internal partial class Module1
 		System.Windows.Forms.ScrollableControl scrollableControl = control as System.Windows.Forms.ScrollableControl;
 		if (scrollableControl != null)
 		{
-			System.Windows.Forms.ScrollableControl scrollableControl2 = scrollableControl;
-			System.Drawing.Rectangle rectangle = scrollableControl2.DisplayRectangle;
-			System.Drawing.Size preferredSize = scrollableControl2.PreferredSize;
+			System.Drawing.Rectangle rectangle = scrollableControl.DisplayRectangle;
+			System.Drawing.Size preferredSize = scrollableControl.PreferredSize;
 			preferredSize.Width = rectangle.Width;
-			System.Drawing.Rectangle displayRectangle = scrollableControl2.DisplayRectangle;
-			preferredSize = scrollableControl2.PreferredSize;
+			System.Drawing.Rectangle displayRectangle = scrollableControl.DisplayRectangle;
+			preferredSize = scrollableControl.PreferredSize;
 			preferredSize.Height = displayRectangle.Height;
 		}
 	}
@@ -107,9 +106,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ihv(CMxWinFormsViewField* self, uint unused)
 	{
-		Module1.igh((CWnd*)self, 0u);
+		igh((CWnd*)self, 0u);
 		*(int*)((byte*)self + 116) = 0;
-		Module1.igh((CWnd*)((byte*)self + 128), 0u);
+		igh((CWnd*)((byte*)self + 128), 0u);
 		*(int*)((byte*)self + 248) = 0;
 		*(int*)((byte*)self + 256) = 0;
 	}
@@ -130,10 +129,8 @@ internal partial class Module1
 		System.Windows.Forms.ScrollableControl scrollableControl = control as System.Windows.Forms.ScrollableControl;
 		if (scrollableControl != null)
 		{
-			System.Windows.Forms.ScrollableControl scrollableControl2 = scrollableControl;
-			System.Drawing.Size size = new System.Drawing.Size(0, 0);
-			scrollableControl2.AutoScrollMinSize = size;
-			scrollableControl2.AutoScroll = false;
+			scrollableControl.AutoScrollMinSize = new System.Drawing.Size(0, 0);
+			scrollableControl.AutoScroll = false;
 		}
 	}
 
@@ -321,7 +318,7 @@ internal partial class Module1
 	{
 		try
 		{
-			PwfConfigBtbaseRepository* memory = (PwfConfigBtbaseRepository*)Module1.@new(12u);
+			PwfConfigBtbaseRepository* memory = (PwfConfigBtbaseRepository*)@new(12u);
 			// If iqp throws, the finally block frees the raw 12-byte block, because no constructed
 			// object owns it yet.
 			bool constructed = false;
@@ -444,7 +441,7 @@ internal partial class Module1
 	{
 		if (SynchronizacjaPwfTest() != 0)
 		{
-			PwfFileDummyService* dummyMemory = (PwfFileDummyService*)Module1.@new(12u);
+			PwfFileDummyService* dummyMemory = (PwfFileDummyService*)@new(12u);
 			bool dummyConstructed = false;
 			PwfFileDummyService* dummyService;
 			try
@@ -472,7 +469,7 @@ internal partial class Module1
 		// Failures on the real path are swallowed and give null.
 		try
 		{
-			PwfFileService* memory = (PwfFileService*)Module1.@new(12u);
+			PwfFileService* memory = (PwfFileService*)@new(12u);
 			bool constructed = false;
 			IPwfFileService* result;
 			try
@@ -640,7 +637,7 @@ internal partial class Module1
 			int index = (int)_Val - *(int*)self >> 2;
 			if (end == (uint)(*(int*)((byte*)self + 8)))
 			{
-				Module1.ivl(self, 1u);
+				ivl(self, 1u);
 			}
 			// The source is rebuilt from the index because ivl may have moved the buffer and left
 			// _Val dangling.
@@ -661,7 +658,7 @@ internal partial class Module1
 				{
 					// If the copy constructor throws, the slot is released and the end pointer is
 					// not advanced, so the size stays unchanged.
-					Module1.delete(slot, slot);
+					delete(slot, slot);
 				}
 			}
 		}
@@ -669,7 +666,7 @@ internal partial class Module1
 		{
 			if (end == (uint)(*(int*)((byte*)self + 8)))
 			{
-				Module1.ivl(self, 1u);
+				ivl(self, 1u);
 			}
 			ATL.cf* slot = (ATL.cf*)*(int*)((byte*)self + 4);
 			bool constructed = false;
@@ -685,7 +682,7 @@ internal partial class Module1
 			{
 				if (!constructed)
 				{
-					Module1.delete(slot, slot);
+					delete(slot, slot);
 				}
 			}
 		}
@@ -815,7 +812,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete(target, _Ptr);
+				delete(target, _Ptr);
 			}
 		}
 	}
@@ -854,7 +851,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete(target, _Ptr);
+				delete(target, _Ptr);
 			}
 		}
 	}
@@ -881,7 +878,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete(target, _Ptr);
+				delete(target, _Ptr);
 			}
 		}
 	}
