@@ -1048,7 +1048,7 @@ internal partial class Module1
 
     internal static unsafe void gko()
     {
-        _atexit_m((delegate*<void>)(&gkp));
+        _atexit_m(&gkp);
     }
 
     internal static unsafe int gkq(FF_DATE* self)
@@ -1060,7 +1060,7 @@ internal partial class Module1
 
     internal static unsafe void gmd()
     {
-        _atexit_m((delegate*<void>)(&gme));
+        _atexit_m(&gme);
     }
 
     /// <summary>
@@ -1118,7 +1118,7 @@ internal partial class Module1
 
     internal static unsafe void gnl()
     {
-        _atexit_m((delegate*<void>)(&gnm));
+        _atexit_m(&gnm);
     }
 
     internal static unsafe ade* gns(ade* self, Dictionary<string, string> t)
@@ -1155,12 +1155,12 @@ internal partial class Module1
 
     internal static unsafe void gpb()
     {
-        _atexit_m((delegate*<void>)(&gpc));
+        _atexit_m(&gpc);
     }
 
     internal static unsafe void gqj()
     {
-        _atexit_m((delegate*<void>)(&gqk));
+        _atexit_m(&gqk);
     }
 
     /// <summary>
